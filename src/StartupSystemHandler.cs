@@ -191,7 +191,7 @@ public class StartupSystemHandler : GameEventHandler
 			PlayerPrefs.SetInt("fullscreen", 1);
 			PlayerPrefs.SetFloat("resMultiplier", 0.0f);
         }
-        Screen.SetResolution(Screen.width, Screen.height, true);
+        Screen.SetResolution(Screen.width, Screen.height, Screen.fullScreen);
     }
 
     public virtual void ProcessGameEvent(QuitGameEvent _event)

@@ -150,7 +150,7 @@ public class SystemHandler : GameEventHandler
 			}
 		}
 		
-		Screen.SetResolution(Screen.width, Screen.height, true);
+		Screen.SetResolution(Screen.width, Screen.height, Screen.fullScreen);
    }
 	
 	public virtual void ProcessGameEvent(QuitGameEvent _event) {

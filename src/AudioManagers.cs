@@ -1,0 +1,76 @@
+using UnityEngine;
+
+/// <summary>
+/// Keeps the music track that is playing and the music volume.
+/// </summary>
+public class MusicManager : MonoBehaviour
+{
+	private static MusicManager musicManager;
+	public string Track = string.Empty;
+	public float Volume = 1.0f;
+
+	void Awake()
+	{
+		musicManager = this;
+	}
+
+	public static MusicManager GetMusicManager()
+	{
+		return musicManager;
+	}
+}
+
+/// <summary>
+/// Keeps the sound effects' volume.
+/// </summary>
+public class SoundManager : MonoBehaviour
+{
+	private static SoundManager soundManager;
+	public float Volume = 1.0f;
+
+	void Awake()
+	{
+		soundManager = this;
+	}
+
+	public static SoundManager GetSoundManager()
+	{
+		return soundManager;
+	}
+}
+
+/// <summary>
+/// Plays the music that it is told to.
+/// </summary>
+public class MusicHandler : GameEventHandler
+{
+	public MusicHandler() : base(10)
+	{
+		typeList.Add(typeof(MusicReturnToProfilesEvent));
+	}
+
+	public virtual void ProcessGameEvent(MusicReturnToProfilesEvent _event)
+	{
+		MusicManager.GetMusicManager().Track = "Profiles";
+	}
+}
+
+public class SoundHandler : GameEventHandler
+{
+	public SoundHandler() : base(10)
+	{
+	}
+}
+
+/// <summary>
+/// Keeps the texture filter that the filter mode setting asks for.
+/// </summary>
+public class RenderManager : MonoBehaviour
+{
+	public static FilterMode TextureFilter = FilterMode.Bilinear;
+
+	public static void SetRenderScaling(FilterModeEnum _filter)
+	{
+		TextureFilter = _filter == FilterModeEnum.Point ? FilterMode.Point : FilterMode.Bilinear;
+	}
+}

@@ -1,0 +1,91 @@
+using UnityEngine;
+using System;
+using System.Collections.Generic;
+
+public enum InputEventType { MouseRelease, TouchDown, TouchUp, TouchDoubleTap }
+
+/// <summary>
+/// Base of the game's buttons. The events added for an input are built, with their arguments, each
+/// time that input reaches the button; a release fires those of MouseRelease.
+/// </summary>
+public class ButtonBase : DDGameObject
+{
+	#region Data vars
+	protected float nn;
+	protected ButtonAttach buttonAttachment;
+	private Dictionary<InputEventType, List<KeyValuePair<Type, object[]>>> inputEvents = new Dictionary<InputEventType, List<KeyValuePair<Type, object[]>>>();
+	#endregion
+
+	public override float Width
+	{
+		get { return nn; }
+		set { nn = value; }
+	}
+
+	public void AddEvent(InputEventType _inputEvent, Type _eventType, object[] _params)
+	{
+		if (!inputEvents.ContainsKey(_inputEvent))
+		{
+			inputEvents[_inputEvent] = new List<KeyValuePair<Type, object[]>>();
+		}
+		inputEvents[_inputEvent].Add(new KeyValuePair<Type, object[]>(_eventType, _params));
+	}
+
+	public virtual void FireEvent(InputEventType _inputEvent)
+	{
+		if (inputEvents.ContainsKey(_inputEvent))
+		{
+			foreach (KeyValuePair<Type, object[]> toFire in inputEvents[_inputEvent])
+			{
+				EventManager.AddEvent((GameEvent)InstanceBuilder.Build(toFire.Key, toFire.Value));
+			}
+		}
+	}
+
+	#region Mouse
+	public virtual void MouseDown()
+	{
+	}
+
+	public virtual void MouseUp()
+	{
+		FireEvent(InputEventType.MouseRelease);
+	}
+
+	public virtual void MouseOver()
+	{
+	}
+
+	public virtual void MouseOut()
+	{
+	}
+	#endregion
+}
+
+/// <summary>
+/// Sits beside a button's collider and hands the engine's mouse calls to the button.
+/// </summary>
+public class ButtonAttach : MonoBehaviour
+{
+	public ButtonBase Button;
+
+	void OnMouseDown()
+	{
+		Button.MouseDown();
+	}
+
+	void OnMouseUp()
+	{
+		Button.MouseUp();
+	}
+
+	void OnMouseEnter()
+	{
+		Button.MouseOver();
+	}
+
+	void OnMouseExit()
+	{
+		Button.MouseOut();
+	}
+}

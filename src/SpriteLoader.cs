@@ -1,0 +1,39 @@
+using UnityEngine;
+
+/// <summary>
+/// Makes the game's sprites.
+/// </summary>
+public class SpriteLoader
+{
+	private static SpriteLoader spriteLoader;
+
+	public static SpriteLoader GetSpriteLoader()
+	{
+		if (spriteLoader == null)
+		{
+			spriteLoader = new SpriteLoader();
+		}
+		return spriteLoader;
+	}
+
+	/// <summary>
+	/// The whole of a texture of the given pixel size, drawn at the given size.
+	/// </summary>
+	public SpriteBase CreateSprite(string _texturePath, int _textureWidth, int _textureHeight, float _width, float _height)
+	{
+		return CreateSprite(_texturePath, new Vector4(0, 0, _textureWidth, _textureHeight), _width, _height);
+	}
+
+	/// <summary>
+	/// The rectangle (left, top, right, bottom, in pixels) of a texture, drawn at the given size.
+	/// </summary>
+	public SpriteBase CreateSprite(string _texturePath, Vector4 _textureRect, float _width, float _height)
+	{
+		SpriteBase sprite = SpriteBase.CreateNew(_width, _height);
+		sprite.name = _texturePath;
+		sprite.texturePath = _texturePath;
+		sprite.textureRect = _textureRect;
+		sprite.renderer.material.mainTexture = (Texture)Resources.Load(_texturePath);
+		return sprite;
+	}
+}

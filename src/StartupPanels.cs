@@ -1,0 +1,104 @@
+using UnityEngine;
+using System.Collections.Generic;
+
+public enum ImageAlign { left, right }
+
+/// <summary>
+/// The start-up screen's play panel, with the update button and its text.
+/// </summary>
+public class StartupPlayPanel : InfoPanelBase
+{
+	public static string DebugString = string.Empty;
+	public string UpdateButtonText = string.Empty;
+	public string UpdateURL = string.Empty;
+	private PaperTextButton updateButton;
+
+	void Awake()
+	{
+		UpdateButtonText = TextManager.getTextManager().GetText("System_Button_CheckUpdate");
+		updateButton = PaperTextButton.CreateNew(6, 1, UpdateButtonText, 0);
+		AddChild(updateButton);
+		updateButton.AddEvent(InputEventType.MouseRelease, typeof(CheckForUpdateEvent), new object[] { });
+	}
+
+	public override void RefreshPanel()
+	{
+		updateButton.Text = UpdateButtonText;
+	}
+}
+
+/// <summary>
+/// The daily run's preparations, shown once a daily run is offered.
+/// </summary>
+public class DailyPreparationPanel : InfoPanelBase
+{
+	public static InfoPanelBase CreateNew()
+	{
+		DailyPreparationPanel panel = new GameObject("DailyPreparationPanel").AddComponent<DailyPreparationPanel>();
+		panel.Visible = false;
+		return panel;
+	}
+}
+
+/// <summary>
+/// Shows the master volume while it is on screen.
+/// </summary>
+public class VolumeStatusPanel : InfoPanelBase
+{
+	private static VolumeStatusPanel volumeStatusPanel;
+	private TextMeshBase volumeText;
+
+	public static bool Exists
+	{
+		get { return volumeStatusPanel != null; }
+	}
+
+	public static VolumeStatusPanel CreateNew()
+	{
+		if (!Exists)
+		{
+			volumeStatusPanel = new GameObject("VolumeStatusPanel").AddComponent<VolumeStatusPanel>();
+			volumeStatusPanel.volumeText = volumeStatusPanel.AddText(string.Empty, Vector3.zero);
+		}
+		return volumeStatusPanel;
+	}
+
+	public override void RefreshPanel()
+	{
+		volumeText.Text = string.Format(TextManager.getTextManager().GetText("System_Volume"), Mathf.Floor(AudioListener.volume * 100));
+	}
+}
+
+/// <summary>
+/// Covers the screen while a scene loads.
+/// </summary>
+public class LoadingPanel : InfoPanelBase
+{
+	public static LoadingPanel CreateNew()
+	{
+		LoadingPanel panel = new GameObject("LoadingPanel").AddComponent<LoadingPanel>();
+		panel.AddText(TextManager.getTextManager().GetText("System_Loading"), Vector3.zero);
+		return panel;
+	}
+}
+
+/// <summary>
+/// A message with an image beside it and a row of buttons.
+/// </summary>
+public class ChoicePanel : InfoPanelBase
+{
+	public static ChoicePanel CreateNew(string _text, List<ButtonBase> _buttons, SpriteBase _image, ImageAlign _imageAlign, bool _modal)
+	{
+		ChoicePanel panel = new GameObject("ChoicePanel").AddComponent<ChoicePanel>();
+		panel.AddChild(_image);
+		panel.AddText(_text, new Vector3(_imageAlign == ImageAlign.left ? _image.Width : 0, 0, -0.1f));
+		float x = 0;
+		foreach (ButtonBase button in _buttons)
+		{
+			panel.AddChild(button);
+			button.transform.localPosition = new Vector3(x, -2, -0.1f);
+			x += button.Width;
+		}
+		return panel;
+	}
+}

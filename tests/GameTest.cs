@@ -1,0 +1,86 @@
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>
+/// Starts the game afresh for each test: a clean engine, the host's scene table, and a scene loaded.
+/// </summary>
+public abstract class GameTest
+{
+	protected GameTest()
+	{
+		Engine.Reset();
+		StartupManager.SetState(StartupScreenStates.entry);
+		Scenes.Register();
+	}
+
+	protected static void Load(string _sceneName, int _frames = 2)
+	{
+		Application.LoadLevel(_sceneName);
+		Engine.RunFrames(_frames);
+	}
+
+	protected static InfoCarrier Carrier
+	{
+		get { return InfoCarrier.GetInfoCarrier(); }
+	}
+
+	/// <summary>
+	/// Queues the events and runs a frame, so that the registered handlers take them.
+	/// </summary>
+	protected static void Handle(params GameEvent[] _events)
+	{
+		foreach (GameEvent e in _events)
+		{
+			EventManager.AddEvent(e);
+		}
+		Engine.RunFrame();
+	}
+
+	/// <summary>
+	/// Runs frames, letting real time pass for web requests, until the condition holds.
+	/// </summary>
+	protected static void RunUntil(Func<bool> _condition)
+	{
+		DateTime end = DateTime.Now.AddSeconds(20);
+		while (!_condition() && DateTime.Now < end)
+		{
+			Engine.RunFrame();
+			System.Threading.Thread.Sleep(1);
+		}
+	}
+}
+
+/// <summary>
+/// Records the events of the listed types that reach it, in order.
+/// </summary>
+public class Recorder : GameEventHandler
+{
+	public List<GameEvent> events = new List<GameEvent>();
+
+	public Recorder(int _priority, params Type[] _types) : base(_priority)
+	{
+		typeList.AddRange(_types);
+	}
+
+	public static Recorder Add(params Type[] _types)
+	{
+		Recorder recorder = new Recorder(100, _types);
+		EventManager.AddHandler(recorder);
+		return recorder;
+	}
+
+	public void ProcessGameEvent(SaveStatEvent _event) { events.Add(_event); }
+	public void ProcessGameEvent(FullscreenToggleEvent _event) { events.Add(_event); }
+	public void ProcessGameEvent(TouchSwipeEvent _event) { events.Add(_event); }
+	public void ProcessGameEvent(LoadProfileEvent _event) { events.Add(_event); }
+	public void ProcessGameEvent(CheckDailyRunEvent _event) { events.Add(_event); }
+	public void ProcessGameEvent(UIUpdateWaitingPanelEvent _event) { events.Add(_event); }
+	public void ProcessGameEvent(LoadKingdomStartEvent _event) { events.Add(_event); }
+	public void ProcessGameEvent(CloseRadialSelectionEvent _event) { events.Add(_event); }
+	public void ProcessGameEvent(CloseSelectedPanelEvent _event) { events.Add(_event); }
+	public void ProcessGameEvent(QuitGameEvent _event) { events.Add(_event); }
+}
