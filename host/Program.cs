@@ -20,6 +20,7 @@ public static class Scenes
 			typeof(StartupManager).GetField("myPanels", BindingFlags.Instance | BindingFlags.NonPublic)
 				.SetValue(manager, new List<InfoPanelBase> { playPanel });
 		});
+		Engine.AddScene("GameplayScene", () => new GameObject("GameManager").AddComponent<GameManager>());
 	}
 
 	/// <summary>
@@ -59,7 +60,7 @@ public static class Program
 		Application.LoadLevel("StartupScene");
 		RunFrames(120);
 		Show();
-		Console.WriteLine("Commands: frames N | click NAME | key | show | quit");
+		Console.WriteLine("Commands: frames N | click NAME | key | play CLASS (ClassFighter, ClassWizard…) | show | quit");
 		string line;
 		while (!Application.quitRequested && (line = Console.ReadLine()) != null)
 		{
@@ -74,6 +75,18 @@ public static class Program
 					break;
 				case "key":
 					Scenes.PressKey();
+					break;
+				case "play":
+					Type playerClass = words.Length > 1 ? typeof(GameManager).Assembly.GetType(words[1]) : null;
+					if (playerClass == null || !playerClass.IsSubclassOf(typeof(PlayerClass)))
+					{
+						Console.WriteLine("No hero class of that name");
+						break;
+					}
+					InfoCarrier.GetInfoCarrier().ClassChoice = playerClass;
+					Application.LoadLevel("GameplayScene");
+					RunFrames(2);
+					Show();
 					break;
 				case "show":
 					Show();
@@ -99,6 +112,13 @@ public static class Program
 	private static void Show()
 	{
 		Console.WriteLine("--- " + Application.loadedLevelName + " at " + Time.time.ToString("F2") + " s; start-up state: " + StartupManager.CurrentState);
+		PlayerObject player = GameManager.player;
+		if (Application.loadedLevelName == "GameplayScene" && player != null)
+		{
+			Console.WriteLine("Hero: " + player.Class.Name + " level " + player.Level + ", health " + player.Health + "/" + player.HealthMax
+				+ ", mana " + player.Mana + "/" + player.ManaMax + ", items: " + string.Join(", ", player.Inventory.Items.ConvertAll(i => i.Name))
+				+ ", effects: " + string.Join(", ", player.Effects.Effects.ConvertAll(e => e.ShortDescription)));
+		}
 		foreach (GameObject go in Engine.Objects)
 		{
 			if (go.transform.parent == null)

@@ -13,8 +13,49 @@ public class ButtonBase : DDGameObject
 	#region Data vars
 	protected float nn;
 	protected ButtonAttach buttonAttachment;
+	protected string tooltip = string.Empty;
+	protected SpriteBase normalSprite;
+	protected SpriteBase mouseOverSprite;
+	protected SpriteBase clickedSprite;
 	private Dictionary<InputEventType, List<KeyValuePair<Type, object[]>>> inputEvents = new Dictionary<InputEventType, List<KeyValuePair<Type, object[]>>>();
 	#endregion
+
+	/// <summary>
+	/// A button whose looks are rectangles of the three textures, for its normal, mouse-over and
+	/// pressed states.
+	/// </summary>
+	public static ButtonBase CreateNew(float _width, float _height, string _normalTexture, string _mouseOverTexture, string _clickedTexture, Vector4 _textureRect)
+	{
+		ButtonBase button = new GameObject("Button").AddComponent<ButtonBase>();
+		button.nn = _width;
+		button.height = _height;
+		button.normalSprite = SpriteLoader.GetSpriteLoader().CreateSprite(_normalTexture, _textureRect, _width, _height);
+		button.mouseOverSprite = SpriteLoader.GetSpriteLoader().CreateSprite(_mouseOverTexture, _textureRect, _width, _height);
+		button.clickedSprite = SpriteLoader.GetSpriteLoader().CreateSprite(_clickedTexture, _textureRect, _width, _height);
+		button.AddChild(button.normalSprite);
+		button.AddChild(button.mouseOverSprite);
+		button.AddChild(button.clickedSprite);
+		button.mouseOverSprite.Visible = false;
+		button.clickedSprite.Visible = false;
+		button.AttachCollider();
+		return button;
+	}
+
+	/// <summary>
+	/// A collider of the button's size, with the attachment that hands it the mouse.
+	/// </summary>
+	protected void AttachCollider()
+	{
+		gameObject.AddComponent<BoxCollider>().size = new Vector3(nn, height, 0);
+		buttonAttachment = gameObject.AddComponent<ButtonAttach>();
+		buttonAttachment.Button = this;
+	}
+
+	public string ToolTip
+	{
+		get { return tooltip; }
+		set { tooltip = value; }
+	}
 
 	public override float Width
 	{

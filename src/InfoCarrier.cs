@@ -78,6 +78,16 @@ public class InfoCarrier : MonoBehaviour
 	public LootData LootData = new LootData();
 	public List<string> CodexEntries;
 	public List<string> CodexEntriesNew;
+	public List<BuildingSlot> Preparations = new List<BuildingSlot>();
+	public KillMonsterTask[] ActiveAdvisorTasks = new KillMonsterTask[3];
+	public string RunGuid;
+	public string RunDataString = string.Empty;
+	public DungeonRunSaveData DungeonRunData;
+	public List<DungeonRunSaveData> DungeonRunUploadQueue = new List<DungeonRunSaveData>();
+	public Dictionary<string, int> MonsterTrophyValues = new Dictionary<string, int>();
+	public Dictionary<string, int> EncouragementValues = new Dictionary<string, int>();
+	public bool ReturnedFromDungeon;
+	public bool ForceQuestRefresh;
 	#endregion
 
 	#region Settings

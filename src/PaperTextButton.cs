@@ -17,9 +17,7 @@ public class PaperTextButton : ButtonBase
 		button.label = TextMeshBase.CreateNew("fonts/Arial 20");
 		button.AddChild(button.label);
 		button.Text = _text;
-		button.gameObject.AddComponent<BoxCollider>().size = new Vector3(_width, _height, 0);
-		button.buttonAttachment = button.gameObject.AddComponent<ButtonAttach>();
-		button.buttonAttachment.Button = button;
+		button.AttachCollider();
 		return button;
 	}
 

@@ -18,6 +18,17 @@ public class SaveData
 		return "dd_profile_" + _profileName;
 	}
 
+	/// <summary>
+	/// Puts the profile's save in the info carrier; a profile with no save starts a new one.
+	/// </summary>
+	public static void Load(string _profileName)
+	{
+		InfoCarrier carrier = InfoCarrier.GetInfoCarrier();
+		carrier.ProfileName = _profileName;
+		carrier.SaveDataString = UnityEngine.PlayerPrefs.GetString(PrefsKey(_profileName));
+		carrier.SaveData = carrier.SaveDataString == string.Empty ? new SaveData() : FromString(carrier.SaveDataString);
+	}
+
 	public override string ToString()
 	{
 		return JsonSerializer.Serialize(this, options);

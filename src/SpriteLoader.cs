@@ -36,4 +36,37 @@ public class SpriteLoader
 		sprite.renderer.material.mainTexture = (Texture)Resources.Load(_texturePath);
 		return sprite;
 	}
+
+	/// <summary>
+	/// A numbered cell of the sprite sheets: the number's high bits pick the sheet, its low eight bits
+	/// the cell.
+	/// </summary>
+	public SpriteBase GetSpriteFromNumber(int _spriteNumber, float _width, float _height)
+	{
+		SpriteBase sprite = SpriteBase.CreateNew(_width, _height);
+		sprite.name = "Sprite " + _spriteNumber;
+		sprite.spriteNumber = _spriteNumber;
+		return sprite;
+	}
+
+	public SpriteBase GetSpriteFromNumber(int _spriteNumber)
+	{
+		return GetSpriteFromNumber(_spriteNumber, 1, 1);
+	}
+
+	/// <summary>
+	/// A sprite that shows nothing, shown or hidden.
+	/// </summary>
+	public SpriteBase CreateBlankSprite(float _width, float _height, bool _visible)
+	{
+		SpriteBase sprite = SpriteBase.CreateNew(_width, _height);
+		sprite.name = "Blank";
+		sprite.Visible = _visible;
+		return sprite;
+	}
+
+	public SpriteBase CreateBlankSprite()
+	{
+		return CreateBlankSprite(1, 1, true);
+	}
 }

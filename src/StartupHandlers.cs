@@ -12,10 +12,7 @@ public class StartupSaveLoadHandler : GameEventHandler
 
 	public virtual void ProcessGameEvent(LoadProfileEvent _event)
 	{
-		InfoCarrier carrier = InfoCarrier.GetInfoCarrier();
-		carrier.ProfileName = _event.profileName;
-		carrier.SaveDataString = PlayerPrefs.GetString(SaveData.PrefsKey(_event.profileName));
-		carrier.SaveData = carrier.SaveDataString == string.Empty ? new SaveData() : SaveData.FromString(carrier.SaveDataString);
+		SaveData.Load(_event.profileName);
 		Debug.Log("Profile loaded: " + _event.profileName);
 	}
 }

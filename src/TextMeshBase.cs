@@ -12,6 +12,11 @@ public class TextMeshBase : DDGameObject
 	private Color defaultColor = TextManager.DefaultTextColour;
 	#endregion
 
+	public static TextMeshBase CreateNew()
+	{
+		return CreateNew("fonts/Arial 20");
+	}
+
 	public static TextMeshBase CreateNew(string _fontPath)
 	{
 		return CreateNew(TextManager.getTextManager().GetFont(_fontPath));

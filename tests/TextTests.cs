@@ -15,11 +15,6 @@ public class TextTests : GameTest
 		public TestRace(string _key) { nameListKey = _key; }
 	}
 
-	private class TestClass : PlayerClass
-	{
-		public TestClass(string _male, string _female) { firstNameListKeyMale = _male; firstNameListKeyFemale = _female; }
-	}
-
 	[Fact]
 	public void TextTableGivesTheKeysTextAndEmptyForUnknownKeys()
 	{
@@ -37,13 +32,13 @@ public class TextTests : GameTest
 		string potionShop = Text.GetPotionShopName();
 		Assert.Contains(potionShop.Substring(potionShop.IndexOf(' ') + 1), new[] { "Apothecary", "Brewery", "Tonics", "Elixirs", "Remedies" });
 
-		string name = Text.GetCharacterName(new TestClass("shopNameList2", "shopNameList3"), new TestRace("shopNameList1"), true);
+		string name = Text.GetCharacterName(new ClassWizard(), new TestRace("shopNameList1"), true);
 		string[] parts = name.Split(' ');
-		Assert.Contains(parts[0], new[] { "Apothecary", "Brewery", "Tonics", "Elixirs", "Remedies" });
+		Assert.Contains(parts[0], new[] { "Sigrid", "Delphine", "Una", "Runa" });
 		Assert.Contains(parts[1], first);
 
-		// Lists that do not exist give empty names rather than failing.
-		Assert.Equal(" ", Text.GetCharacterName(new TestClass("none", "none"), new TestRace("none"), false));
+		// A list that does not exist gives an empty name; the Gorgon has no female list and uses its male one.
+		Assert.Contains(Text.GetCharacterName(new ClassGorgon(), new TestRace("none"), true), new[] { "Ivo ", "Viktor ", "Norbert ", "Ulric " });
 	}
 
 	[Fact]

@@ -102,3 +102,20 @@ public class ChoicePanel : InfoPanelBase
 		return panel;
 	}
 }
+
+/// <summary>
+/// Asks to confirm: its button fires the event that it was given, built with the given arguments.
+/// </summary>
+public class ConfirmationPanel : InfoPanelBase
+{
+	public static ConfirmationPanel CreateNew(string _text, System.Type _eventType, object[] _params)
+	{
+		ConfirmationPanel panel = new GameObject("ConfirmationPanel").AddComponent<ConfirmationPanel>();
+		panel.AddText(_text, Vector3.zero);
+		PaperTextButton confirm = PaperTextButton.CreateNew(3, 1, TextManager.getTextManager().GetText("System_Button_OK"), 0);
+		panel.AddChild(confirm);
+		confirm.transform.localPosition = new Vector3(0, -2, -0.1f);
+		confirm.AddEvent(InputEventType.MouseRelease, _eventType, _params);
+		return panel;
+	}
+}
