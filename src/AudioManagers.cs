@@ -21,12 +21,13 @@ public class MusicManager : MonoBehaviour
 }
 
 /// <summary>
-/// Keeps the sound effects' volume.
+/// Plays the sound effects at their volume; no sound is heard here, so it keeps the last one played.
 /// </summary>
 public class SoundManager : MonoBehaviour
 {
 	private static SoundManager soundManager;
 	public float Volume = 1.0f;
+	public string LastSound = string.Empty;
 
 	void Awake()
 	{
@@ -36,6 +37,11 @@ public class SoundManager : MonoBehaviour
 	public static SoundManager GetSoundManager()
 	{
 		return soundManager;
+	}
+
+	public void Play(string _sound, float _delay)
+	{
+		LastSound = _sound;
 	}
 }
 
@@ -55,10 +61,21 @@ public class MusicHandler : GameEventHandler
 	}
 }
 
+/// <summary>
+/// Plays each sound event's sound: the event's name between "Audio" and "Event".
+/// </summary>
 public class SoundHandler : GameEventHandler
 {
 	public SoundHandler() : base(10)
 	{
+		typeList.Add(typeof(AudioBuffEvent));
+		typeList.Add(typeof(AudioDebuffEvent));
+	}
+
+	public virtual void ProcessGameEvent(AudioEvent _event)
+	{
+		string name = _event.GetType().Name;
+		SoundManager.GetSoundManager().Play(name.Substring(5, name.Length - 10), _event.delay);
 	}
 }
 
