@@ -70,12 +70,18 @@ public class SoundHandler : GameEventHandler
 	{
 		typeList.Add(typeof(AudioBuffEvent));
 		typeList.Add(typeof(AudioDebuffEvent));
+		typeList.Add(typeof(AudioWallBreakEvent));
 	}
 
 	public virtual void ProcessGameEvent(AudioEvent _event)
 	{
 		string name = _event.GetType().Name;
 		SoundManager.GetSoundManager().Play(name.Substring(5, name.Length - 10), _event.delay);
+	}
+
+	public virtual void ProcessGameEvent(AudioWallBreakEvent _event)
+	{
+		SoundManager.GetSoundManager().Play(_event.large ? "WallBreakLarge" : "WallBreak", _event.delay);
 	}
 }
 

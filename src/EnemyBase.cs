@@ -12,4 +12,6 @@ public class EnemyBase : DDGameObject
 	public EffectManager Effects = new EffectManager(Affects.Enemy);
 	public int GridPosX;
 	public int GridPosY;
+	public GridLevel ParentLevel;
+	public int SpriteNum;
 }

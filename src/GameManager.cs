@@ -33,6 +33,8 @@ public class GameManager : MonoBehaviour
 		EventManager.AddHandler(new SystemHandler());
 		EventManager.AddHandler(new StatsHandler());
 		EventManager.AddHandler(new GlyphCastHandler());
+		EventManager.AddHandler(new TerrainChangeHandler());
+		EventManager.AddHandler(new AuraHandler());
 		if (InfoCarrier.GetInfoCarrier().AttackSelectMode == SelectModeEnum.RadialMenu)
 		{
 			EventManager.AddHandler(new SelectionClickHandler());

@@ -48,6 +48,12 @@ public class StatsHandler : GameEventHandler
 	{
 		typeList.Add(typeof(InventoryAddItemEvent));
 		typeList.Add(typeof(InventoryRemoveItemEvent));
+		typeList.Add(typeof(PlayerPietyEvent));
+	}
+
+	public virtual void ProcessGameEvent(PlayerPietyEvent _event)
+	{
+		_event.player.Piety += _event.amount;
 	}
 
 	public virtual void ProcessGameEvent(InventoryAddItemEvent _event)

@@ -26,6 +26,7 @@ public class PlayerObject : DDGameObject
 	public int HealthPotionPower;
 	public int ManaPotionPower;
 	public int MaxResistance = 50;
+	public int Piety;
 	public int GridPosX;
 	public int GridPosY;
 	#endregion

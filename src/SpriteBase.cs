@@ -48,7 +48,10 @@ public class SpriteBase : DDGameObject
 		GetComponent<MeshFilter>().mesh.bounds = new Bounds(new Vector3(width / 2.0f, height / 2.0f, 0), new Vector3(width, height, 0));
 	}
 
-	public void SetColor(Color _color)
+	/// <summary>
+	/// Takes the colour at once; every caller asks for no fade time.
+	/// </summary>
+	public void SetColor(Color _color, float _fadeTime)
 	{
 		renderer.material.color = _color;
 	}

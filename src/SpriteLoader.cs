@@ -38,8 +38,7 @@ public class SpriteLoader
 	}
 
 	/// <summary>
-	/// A numbered cell of the sprite sheets: the number's high bits pick the sheet, its low eight bits
-	/// the cell.
+	/// A numbered cell of the sprite sheets.
 	/// </summary>
 	public SpriteBase GetSpriteFromNumber(int _spriteNumber, float _width, float _height)
 	{

@@ -73,14 +73,8 @@ public class Recorder : GameEventHandler
 		return recorder;
 	}
 
-	public void ProcessGameEvent(SaveStatEvent _event) { events.Add(_event); }
-	public void ProcessGameEvent(FullscreenToggleEvent _event) { events.Add(_event); }
-	public void ProcessGameEvent(TouchSwipeEvent _event) { events.Add(_event); }
-	public void ProcessGameEvent(LoadProfileEvent _event) { events.Add(_event); }
-	public void ProcessGameEvent(CheckDailyRunEvent _event) { events.Add(_event); }
-	public void ProcessGameEvent(UIUpdateWaitingPanelEvent _event) { events.Add(_event); }
-	public void ProcessGameEvent(LoadKingdomStartEvent _event) { events.Add(_event); }
-	public void ProcessGameEvent(CloseRadialSelectionEvent _event) { events.Add(_event); }
-	public void ProcessGameEvent(CloseSelectedPanelEvent _event) { events.Add(_event); }
-	public void ProcessGameEvent(QuitGameEvent _event) { events.Add(_event); }
+	public void ProcessGameEvent(GameEvent _event)
+	{
+		events.Add(_event);
+	}
 }

@@ -74,6 +74,6 @@ public class SystemHandlerTests : GameTest
 
 		Assert.False(PlayerPrefs.HasKey("dd_user_valid_01"));
 		Assert.Equal("default", Carrier.ProfileName);
-		Assert.Single(System.Linq.Enumerable.Where(Engine.Objects, o => o.name == "InfoCarrier"));
+		Assert.Single(Engine.Objects, o => o.name == "InfoCarrier");
 	}
 }
