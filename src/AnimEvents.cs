@@ -2,17 +2,6 @@ using UnityEngine;
 
 // The animation events: each says what to show, where and after what delay.
 
-public class AnimWallDestructionEvent : GameEvent
-{
-	public GridPos position;
-	public float delay;
-
-	public AnimWallDestructionEvent(GridPos _position, float _delay)
-	{
-		position = _position;
-		delay = _delay;
-	}
-}
 
 public class AnimRevealEvent : GameEvent
 {
@@ -25,3 +14,24 @@ public class AnimRevealEvent : GameEvent
 		revealSprite = _revealSprite;
 	}
 }
+
+/// <summary>
+/// Base of the animations shown on a cell after a delay.
+/// </summary>
+public class AnimCellEvent : GameEvent
+{
+	public GridPos position;
+	public float delay;
+
+	public AnimCellEvent(GridPos _position, float _delay)
+	{
+		position = _position;
+		delay = _delay;
+	}
+}
+
+public class AnimCastFailEvent : AnimCellEvent { public AnimCastFailEvent(GridPos _position, float _delay) : base(_position, _delay) { } }
+public class AnimDeathProtectLoadEvent : AnimCellEvent { public AnimDeathProtectLoadEvent(GridPos _position, float _delay) : base(_position, _delay) { } }
+public class AnimBloodPowerOnEvent : AnimCellEvent { public AnimBloodPowerOnEvent(GridPos _position, float _delay) : base(_position, _delay) { } }
+public class AnimBloodPowerOffEvent : AnimCellEvent { public AnimBloodPowerOffEvent(GridPos _position, float _delay) : base(_position, _delay) { } }
+public class AnimWallDestructionEvent : AnimCellEvent { public AnimWallDestructionEvent(GridPos _position, float _delay) : base(_position, _delay) { } }

@@ -71,6 +71,7 @@ public class SoundHandler : GameEventHandler
 		typeList.Add(typeof(AudioBuffEvent));
 		typeList.Add(typeof(AudioDebuffEvent));
 		typeList.Add(typeof(AudioWallBreakEvent));
+		typeList.Add(typeof(AudioPotionQuaffEvent));
 	}
 
 	public virtual void ProcessGameEvent(AudioEvent _event)

@@ -181,3 +181,46 @@ public class AudioEvent : GameEvent
 public class AudioBuffEvent : AudioEvent { public AudioBuffEvent(float _delay) : base(_delay) { } }
 public class AudioDebuffEvent : AudioEvent { public AudioDebuffEvent(float _delay) : base(_delay) { } }
 #endregion
+
+#region Potions, previews and the codex
+public class QuaffHealthPotionEvent : GameEvent
+{
+	public PlayerObject player;
+	public int potions;
+
+	public QuaffHealthPotionEvent(PlayerObject _player, int _potions)
+	{
+		player = _player;
+		potions = _potions;
+	}
+}
+
+public class PlayerPoisonCureEvent : GameEvent
+{
+	public PlayerObject player;
+	public CureTypeEnum cureType;
+
+	public PlayerPoisonCureEvent(PlayerObject _player, CureTypeEnum _cureType)
+	{
+		player = _player;
+		cureType = _cureType;
+	}
+}
+
+public class AudioPotionQuaffEvent : AudioEvent { public AudioPotionQuaffEvent(float _delay) : base(_delay) { } }
+
+/// <summary>
+/// Shows an attack's predicted result on the enemy.
+/// </summary>
+public class UIProcessAttackInfoEvent : GameEvent
+{
+	public AttackInfoObject attackInfo;
+	public EnemyBase enemy;
+
+	public UIProcessAttackInfoEvent(AttackInfoObject _attackInfo, EnemyBase _enemy)
+	{
+		attackInfo = _attackInfo;
+		enemy = _enemy;
+	}
+}
+#endregion

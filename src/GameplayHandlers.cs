@@ -40,7 +40,8 @@ public class SaveLoadHandler : GameEventHandler
 }
 
 /// <summary>
-/// Changes the hero's stats and inventory.
+/// Changes the hero's stats and inventory: mana spent and checked, healing potions, poison cures,
+/// piety, and items added and removed.
 /// </summary>
 public class StatsHandler : GameEventHandler
 {
@@ -49,11 +50,10 @@ public class StatsHandler : GameEventHandler
 		typeList.Add(typeof(InventoryAddItemEvent));
 		typeList.Add(typeof(InventoryRemoveItemEvent));
 		typeList.Add(typeof(PlayerPietyEvent));
-	}
-
-	public virtual void ProcessGameEvent(PlayerPietyEvent _event)
-	{
-		_event.player.Piety += _event.amount;
+		typeList.Add(typeof(SpendManaEvent));
+		typeList.Add(typeof(CheckManaEvent));
+		typeList.Add(typeof(QuaffHealthPotionEvent));
+		typeList.Add(typeof(PlayerPoisonCureEvent));
 	}
 
 	public virtual void ProcessGameEvent(InventoryAddItemEvent _event)
@@ -65,16 +65,49 @@ public class StatsHandler : GameEventHandler
 	{
 		_event.player.Inventory.RemoveItem(_event.item);
 	}
-}
 
-/// <summary>
-/// Loads and casts the glyphs.
-/// </summary>
-public class GlyphCastHandler : GameEventHandler
-{
-	public int fireballDamagePerLevel = 4;
-
-	public GlyphCastHandler() : base(20)
+	public virtual void ProcessGameEvent(PlayerPietyEvent _event)
 	{
+		_event.player.Piety += _event.amount;
+	}
+
+	/// <summary>
+	/// With enough mana it is spent and the event fires; otherwise the not-enough event fires.
+	/// </summary>
+	public virtual void ProcessGameEvent(SpendManaEvent _event)
+	{
+		if (_event.player.Mana >= _event.mana)
+		{
+			_event.player.Mana -= _event.mana;
+			EventManager.AddEvent(_event.toFire);
+		}
+		else
+		{
+			EventManager.AddEvent(_event.notEnough);
+		}
+	}
+
+	public virtual void ProcessGameEvent(CheckManaEvent _event)
+	{
+		EventManager.AddEvent(_event.player.Mana >= _event.mana ? _event.toFire : _event.notEnough);
+	}
+
+	/// <summary>
+	/// Each potion heals the hero's maximum health, changed by the hero's potion power in percent.
+	/// </summary>
+	public virtual void ProcessGameEvent(QuaffHealthPotionEvent _event)
+	{
+		PlayerObject player = _event.player;
+		int heal = player.HealthMax * (100 + player.HealthPotionPower) / 100 * _event.potions;
+		player.Health = Mathf.Min(player.HealthMax, player.Health + heal);
+		player.SetMiniHealthBar();
+	}
+
+	public virtual void ProcessGameEvent(PlayerPoisonCureEvent _event)
+	{
+		while (_event.player.Effects.CheckEffect(typeof(PoisonPlayerEffect)))
+		{
+			_event.player.Effects.RemoveEffect(typeof(PoisonPlayerEffect));
+		}
 	}
 }

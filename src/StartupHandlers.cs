@@ -90,17 +90,48 @@ public class ToggleGroupHandler : GameEventHandler
 	}
 }
 
+/// <summary>
+/// The mouse-over display: the previews of what the pointed-at action would do.
+/// </summary>
 public class MouseOverHandler : GameEventHandler
 {
 	public MouseOverHandler() : base(10)
 	{
+		typeList.Add(typeof(SimulateNextFireballEvent));
+		typeList.Add(typeof(UIProcessAttackInfoEvent));
+	}
+
+	public virtual void ProcessGameEvent(SimulateNextFireballEvent _event)
+	{
+		EventManager.AddSimulatedEvent(_event);
+	}
+
+	public virtual void ProcessGameEvent(UIProcessAttackInfoEvent _event)
+	{
+		EventManager.AddSimulatedEvent(_event);
 	}
 }
 
+/// <summary>
+/// Adds the codex entries that the hero meets; an entry met for the first time is also new.
+/// </summary>
 public class CodexHandler : GameEventHandler
 {
 	public CodexHandler() : base(10)
 	{
+		typeList.Add(typeof(CodexAddGlyphEntryEvent));
+	}
+
+	public virtual void ProcessGameEvent(CodexAddGlyphEntryEvent _event)
+	{
+		InfoCarrier carrier = InfoCarrier.GetInfoCarrier();
+		carrier.CodexEntries = carrier.CodexEntries ?? new System.Collections.Generic.List<string>();
+		carrier.CodexEntriesNew = carrier.CodexEntriesNew ?? new System.Collections.Generic.List<string>();
+		if (!carrier.CodexEntries.Contains(_event.entry))
+		{
+			carrier.CodexEntries.Add(_event.entry);
+			carrier.CodexEntriesNew.Add(_event.entry);
+		}
 	}
 }
 
