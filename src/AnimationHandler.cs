@@ -2,8 +2,6 @@ using System;
 using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
-using TextSpace;
-using Xml2CSharp;
 
 /// <summary>
 /// Dispatches many animation event types to per-type ProcessGameEvent overloads; each handler

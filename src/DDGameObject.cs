@@ -72,9 +72,22 @@ public class DDGameObject : MonoBehaviour
 	}
 	#endregion
 
+	/// <summary>
+	/// The game object that this one is a child of, or null.
+	/// </summary>
+	public DDGameObject Parent
+	{
+		get { return transform.parent == null ? null : transform.parent.GetComponent<DDGameObject>(); }
+	}
+
 	public void AddChild(Component _child)
 	{
 		_child.transform.parent = transform;
+	}
+
+	public void RemoveChild(Component _child)
+	{
+		_child.transform.parent = null;
 	}
 
 	public void Destroy()

@@ -8,6 +8,8 @@ public class GameManager : MonoBehaviour
 {
 	public static PlayerObject player;
 	public static GridManager gridManager;
+	public static InterfaceManager interfaceManager;
+	public static MouseFollower mouseFollower;
 
 	void Awake()
 	{
@@ -16,6 +18,8 @@ public class GameManager : MonoBehaviour
 		new GameObject("SoundManager").AddComponent<SoundManager>();
 		new GameObject("MusicManager").AddComponent<MusicManager>();
 		gridManager = new GridManager();
+		interfaceManager = new GameObject("InterfaceManager").AddComponent<InterfaceManager>();
+		mouseFollower = new GameObject("MouseFollower").AddComponent<MouseFollower>();
 
 		PlayerClass playerClass = (PlayerClass)InstanceBuilder.Build(InfoCarrier.GetInfoCarrier().ClassChoice);
 		player = PlayerObject.CreateNew(playerClass);
@@ -35,6 +39,7 @@ public class GameManager : MonoBehaviour
 		EventManager.AddHandler(new GlyphCastHandler());
 		EventManager.AddHandler(new TerrainChangeHandler());
 		EventManager.AddHandler(new AuraHandler());
+		EventManager.AddHandler(new AnimationHandler());
 		if (InfoCarrier.GetInfoCarrier().AttackSelectMode == SelectModeEnum.RadialMenu)
 		{
 			EventManager.AddHandler(new SelectionClickHandler());

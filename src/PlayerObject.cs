@@ -27,6 +27,11 @@ public class PlayerObject : DDGameObject
 	public int ManaPotionPower;
 	public int MaxResistance = 50;
 	public int Piety;
+	/// <summary>
+	/// Seconds that a hit on the hero takes to show.
+	/// </summary>
+	public float HitDelay;
+	public Animation animMove;
 	public int GridPosX;
 	public int GridPosY;
 	#endregion
@@ -42,6 +47,7 @@ public class PlayerObject : DDGameObject
 		player.Class = _class;
 		player.Inventory = new Inventory(player);
 		player.Effects = new EffectManager(Affects.Player);
+		player.animMove = player.gameObject.AddComponent<Animation>();
 		player.width = 1;
 		player.height = 1;
 		player.AddChild(_class.GetSprite());

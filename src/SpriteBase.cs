@@ -10,6 +10,7 @@ public class SpriteBase : DDGameObject
 	public string texturePath = string.Empty;
 	public Vector4 textureRect;
 	public int spriteNumber = -1;
+	public float hueShift;
 	#endregion
 
 	/// <summary>
@@ -51,6 +52,11 @@ public class SpriteBase : DDGameObject
 	/// <summary>
 	/// Takes the colour at once; every caller asks for no fade time.
 	/// </summary>
+	public Material Material
+	{
+		get { return renderer.material; }
+	}
+
 	public void SetColor(Color _color, float _fadeTime)
 	{
 		renderer.material.color = _color;

@@ -34,6 +34,7 @@ public class SpriteLoader
 		sprite.texturePath = _texturePath;
 		sprite.textureRect = _textureRect;
 		sprite.renderer.material.mainTexture = (Texture)Resources.Load(_texturePath);
+		sprite.renderer.material.mainTexture.filterMode = RenderManager.TextureFilter;
 		return sprite;
 	}
 
@@ -45,6 +46,16 @@ public class SpriteLoader
 		SpriteBase sprite = SpriteBase.CreateNew(_width, _height);
 		sprite.name = "Sprite " + _spriteNumber;
 		sprite.spriteNumber = _spriteNumber;
+		return sprite;
+	}
+
+	/// <summary>
+	/// A numbered cell with its hue shifted.
+	/// </summary>
+	public SpriteBase GetSpriteFromNumber(int _spriteNumber, float _width, float _height, float _hueShift)
+	{
+		SpriteBase sprite = GetSpriteFromNumber(_spriteNumber, _width, _height);
+		sprite.hueShift = _hueShift;
 		return sprite;
 	}
 

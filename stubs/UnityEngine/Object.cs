@@ -251,6 +251,14 @@ namespace UnityEngine
 			return new List<Transform>(children).GetEnumerator();
 		}
 
+		/// <summary>
+		/// Turns in place, by degrees about the axis.
+		/// </summary>
+		public void RotateAround(Vector3 _axis, float _angle)
+		{
+			rotation = Quaternion.AngleAxis(_angle, _axis) * rotation;
+		}
+
 		public void RotateAround(Vector3 _point, Vector3 _axis, float _angle)
 		{
 			Quaternion turn = Quaternion.AngleAxis(_angle, _axis);

@@ -7,6 +7,7 @@ namespace UnityEngine
 {
 	public class Texture : Object
 	{
+		public FilterMode filterMode = FilterMode.Bilinear;
 	}
 
 	public class Shader : Object
@@ -62,6 +63,26 @@ namespace UnityEngine
 	{
 		public Vector3 size;
 		public Vector3 center;
+	}
+
+	/// <summary>
+	/// Plays named clips; no clip is shipped, so it keeps the one asked for.
+	/// </summary>
+	public class Animation : Behaviour
+	{
+		public string clip = string.Empty;
+		public bool isPlaying;
+
+		public void Play(string _clip)
+		{
+			clip = _clip;
+			isPlaying = true;
+		}
+
+		public void Stop()
+		{
+			isPlaying = false;
+		}
 	}
 
 	public enum FilterMode { Point, Bilinear, Trilinear }
