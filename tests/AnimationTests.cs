@@ -7,7 +7,6 @@ using Xunit;
 // Job 15: the animation handler builds and plays each animation in a started gameplay scene.
 public class AnimationTests : GameTest
 {
-	private readonly PlayerObject player;
 	private readonly GridLevel grid;
 	private static readonly GridPos cell = new GridPos(5, 6);
 

@@ -6,7 +6,6 @@ using Xunit;
 // Jobs 11 and 12: effects on a hero's effect list, and the accolades.
 public class EffectTests : GameTest
 {
-	private readonly PlayerObject player;
 
 	public EffectTests()
 	{

@@ -23,6 +23,27 @@ public abstract class GameTest
 		Engine.RunFrames(_frames);
 	}
 
+	protected PlayerObject player;
+
+	/// <summary>
+	/// Starts a hero of the class (a fighter by default) and puts the item in a slot of its own.
+	/// </summary>
+	protected T Give<T>(Type _class = null) where T : InventoryItem, new()
+	{
+		player = GameplayTests.Play(_class ?? typeof(ClassFighter));
+		Engine.RunFrame();
+		T item = new T();
+		player.Inventory.AddSlot(new InventorySlot(player.Inventory, InventoryItemType.Glyph));
+		player.Inventory.AddItem(item);
+		return item;
+	}
+
+	protected static void Use(InventoryItem _item)
+	{
+		_item.UseItem();
+		Engine.RunFrame();
+	}
+
 	protected static InfoCarrier Carrier
 	{
 		get { return InfoCarrier.GetInfoCarrier(); }

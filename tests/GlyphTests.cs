@@ -6,18 +6,6 @@ using Xunit;
 // Job 9: each glyph used from the hero's inventory, in a started gameplay scene, down to its result.
 public class GlyphTests : GameTest
 {
-	private PlayerObject player;
-
-	private T Give<T>(Type _class = null) where T : GlyphItem, new()
-	{
-		player = GameplayTests.Play(_class ?? typeof(ClassFighter));
-		Engine.RunFrame();
-		T glyph = new T();
-		player.Inventory.AddSlot(new InventorySlot(player.Inventory, InventoryItemType.Glyph));
-		player.Inventory.AddItem(glyph);
-		return glyph;
-	}
-
 	private static EnemyBase Enemy(int _x, int _y, int _health = 20, bool _boss = false)
 	{
 		EnemyBase enemy = new GameObject("Enemy").AddComponent<Goblin>();
@@ -31,12 +19,6 @@ public class GlyphTests : GameTest
 	private static GlyphCastHandler Caster
 	{
 		get { return (GlyphCastHandler)EventManager.GetHandlerByType(typeof(GlyphCastHandler)); }
-	}
-
-	private void Use(GlyphItem _glyph)
-	{
-		_glyph.UseItem();
-		Engine.RunFrame();
 	}
 
 	[Fact]

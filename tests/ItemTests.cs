@@ -6,23 +6,6 @@ using Xunit;
 // Job 10: the items used from the hero's inventory in a started gameplay scene.
 public class ItemTests : GameTest
 {
-	private PlayerObject player;
-
-	private T Give<T>(Type _class = null) where T : InventoryItem, new()
-	{
-		player = GameplayTests.Play(_class ?? typeof(ClassFighter));
-		Engine.RunFrame();
-		T item = new T();
-		player.Inventory.AddItem(item);
-		return item;
-	}
-
-	private void Use(InventoryItem _item)
-	{
-		_item.UseItem();
-		Engine.RunFrame();
-	}
-
 	[Fact]
 	public void HealthPotionCuresThenHealsAndIsUsedUp()
 	{
