@@ -72,6 +72,7 @@ public class SoundHandler : GameEventHandler
 		typeList.Add(typeof(AudioDebuffEvent));
 		typeList.Add(typeof(AudioWallBreakEvent));
 		typeList.Add(typeof(AudioPotionQuaffEvent));
+		typeList.Add(typeof(AudioPaperShuffleEvent));
 	}
 
 	public virtual void ProcessGameEvent(AudioEvent _event)

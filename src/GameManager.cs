@@ -15,6 +15,7 @@ public class GameManager : MonoBehaviour
 		new GameObject("EventManager").AddComponent<EventManager>();
 		new GameObject("SoundManager").AddComponent<SoundManager>();
 		new GameObject("MusicManager").AddComponent<MusicManager>();
+		new GameObject("ToastManager").AddComponent<ToastManager>();
 		gridManager = new GridManager();
 
 		PlayerClass playerClass = (PlayerClass)InstanceBuilder.Build(InfoCarrier.GetInfoCarrier().ClassChoice);

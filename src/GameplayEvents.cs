@@ -180,6 +180,16 @@ public class AudioEvent : GameEvent
 
 public class AudioBuffEvent : AudioEvent { public AudioBuffEvent(float _delay) : base(_delay) { } }
 public class AudioDebuffEvent : AudioEvent { public AudioDebuffEvent(float _delay) : base(_delay) { } }
+
+public class AudioPaperShuffleEvent : AudioEvent
+{
+	public float volume;
+
+	public AudioPaperShuffleEvent(float _delay, float _volume) : base(_delay)
+	{
+		volume = _volume;
+	}
+}
 #endregion
 
 #region Potions, previews and the codex
@@ -222,5 +232,42 @@ public class UIProcessAttackInfoEvent : GameEvent
 		attackInfo = _attackInfo;
 		enemy = _enemy;
 	}
+}
+#endregion
+
+#region Tooltips and toasts
+public class ShowWindowTooltipEvent : GameEvent
+{
+	public InfoPanelBase windowTooltip;
+	public ButtonBase button;
+
+	public ShowWindowTooltipEvent(InfoPanelBase _windowTooltip, ButtonBase _button)
+	{
+		windowTooltip = _windowTooltip;
+		button = _button;
+	}
+}
+
+public class ShowMouseOverButtonEvent : GameEvent
+{
+	public string text;
+	public ButtonBase button;
+
+	public ShowMouseOverButtonEvent(string _text, ButtonBase _button)
+	{
+		text = _text;
+		button = _button;
+	}
+}
+
+public class HideMouseOverButtonEvent : GameEvent
+{
+}
+
+/// <summary>
+/// An interface animation has ended: the last toast is gone.
+/// </summary>
+public class UIAnimationEndedEvent : GameEvent
+{
 }
 #endregion

@@ -10,6 +10,14 @@ public class InfoPanelBase : DDGameObject
 	}
 
 	/// <summary>
+	/// The height at which the panel rests: where it stands, or where it is moving to.
+	/// </summary>
+	public virtual float TargetYPos
+	{
+		get { return transform.position.y; }
+	}
+
+	/// <summary>
 	/// A text child of the panel, at the given place.
 	/// </summary>
 	protected TextMeshBase AddText(string _text, Vector3 _localPosition)

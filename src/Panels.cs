@@ -119,3 +119,74 @@ public class ConfirmationPanel : InfoPanelBase
 		return panel;
 	}
 }
+
+/// <summary>
+/// A message in the toast manager's queue. It moves to the height that the manager gives it, and
+/// acting on it dismisses it.
+/// </summary>
+public class ToastPanelBase : InfoPanelBase
+{
+	#region Data vars
+	/// <summary>
+	/// Units a toast moves per second.
+	/// </summary>
+	private const float Speed = 30.0f;
+	private ToastManager manager;
+	private float targetYPos;
+	public int SortingBais;
+	/// <summary>
+	/// The panel that the toast belongs to, if any: at the front it sits on that panel's top edge.
+	/// </summary>
+	public InfoPanelBase InfoPanel;
+	#endregion
+
+	/// <summary>
+	/// A toast showing the text, queued on the manager; it starts below the screen, where waiting
+	/// toasts are parked.
+	/// </summary>
+	public static ToastPanelBase CreateNew(ToastManager _manager, string _text, int _sortingBias)
+	{
+		ToastPanelBase toast = new GameObject("Toast").AddComponent<ToastPanelBase>();
+		toast.manager = _manager;
+		toast.height = toast.AddText(_text, new Vector3(0, 0, -0.1f)).Height;
+		toast.transform.position = new Vector3(0, -20, 0);
+		toast.targetYPos = -20;
+		toast.SortingBais = _sortingBias;
+		_manager.AddToastToQueue(toast);
+		return toast;
+	}
+
+	public override float TargetYPos
+	{
+		get { return targetYPos; }
+	}
+
+	public void SetTarget(float _targetYPos)
+	{
+		targetYPos = _targetYPos;
+	}
+
+	/// <summary>
+	/// Dismisses the toast.
+	/// </summary>
+	public virtual void Action()
+	{
+		manager.RemoveToastFromQueue(this);
+	}
+
+	/// <summary>
+	/// The toast goes at the end of the frame.
+	/// </summary>
+	public void SetToDestroy()
+	{
+		Destroy();
+	}
+
+	void Update()
+	{
+		Vector3 position = transform.position;
+		float step = Speed * Time.deltaTime;
+		position.y = Mathf.Abs(targetYPos - position.y) <= step ? targetYPos : position.y + (targetYPos > position.y ? step : -step);
+		transform.position = position;
+	}
+}

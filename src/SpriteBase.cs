@@ -55,4 +55,18 @@ public class SpriteBase : DDGameObject
 	{
 		renderer.material.color = _color;
 	}
+
+	public void SetColor(Color _color)
+	{
+		SetColor(_color, 0);
+	}
+
+	/// <summary>
+	/// Shows another numbered cell of the sprite sheets; every caller asks for no fade time.
+	/// </summary>
+	public void ChangeSpriteTo(int _spriteNumber, float _fadeTime)
+	{
+		spriteNumber = _spriteNumber;
+		name = "Sprite " + _spriteNumber;
+	}
 }

@@ -1,4 +1,5 @@
 using UnityEngine;
+using System.Collections.Generic;
 
 /// <summary>
 /// Makes the game's sprites.
@@ -67,5 +68,23 @@ public class SpriteLoader
 	public SpriteBase CreateBlankSprite()
 	{
 		return CreateBlankSprite(1, 1, true);
+	}
+
+	/// <summary>
+	/// A flat mesh through the given vertices, with its texture coordinates and triangles; nothing
+	/// is drawn, so only its bounds are kept.
+	/// </summary>
+	public Mesh CreateMeshPlane(List<Vector2> _vertices, List<Vector2> _uvs, List<int> _triangles)
+	{
+		Vector2 min = _vertices[0];
+		Vector2 max = _vertices[0];
+		foreach (Vector2 vertex in _vertices)
+		{
+			min = new Vector2(Mathf.Min(min.x, vertex.x), Mathf.Min(min.y, vertex.y));
+			max = new Vector2(Mathf.Max(max.x, vertex.x), Mathf.Max(max.y, vertex.y));
+		}
+		Mesh mesh = new Mesh();
+		mesh.bounds = new Bounds((Vector3)(min + max) * 0.5f, (Vector3)(max - min));
+		return mesh;
 	}
 }

@@ -91,14 +91,51 @@ public class ToggleGroupHandler : GameEventHandler
 }
 
 /// <summary>
-/// The mouse-over display: the previews of what the pointed-at action would do.
+/// The mouse-over display: the tooltip of the pointed-at button, and the previews of what the
+/// pointed-at action would do, kept until the mouse leaves.
 /// </summary>
 public class MouseOverHandler : GameEventHandler
 {
+	private TextMeshBase tooltipText;
+	private InfoPanelBase windowTooltip;
+
 	public MouseOverHandler() : base(10)
 	{
 		typeList.Add(typeof(SimulateNextFireballEvent));
 		typeList.Add(typeof(UIProcessAttackInfoEvent));
+		typeList.Add(typeof(ShowWindowTooltipEvent));
+		typeList.Add(typeof(ShowMouseOverButtonEvent));
+		typeList.Add(typeof(HideMouseOverButtonEvent));
+	}
+
+	public virtual void ProcessGameEvent(ShowWindowTooltipEvent _event)
+	{
+		windowTooltip = _event.windowTooltip;
+		ShowAbove(windowTooltip, _event.button);
+	}
+
+	public virtual void ProcessGameEvent(ShowMouseOverButtonEvent _event)
+	{
+		if (tooltipText == null)
+		{
+			tooltipText = TextMeshBase.CreateNew("fonts/Arial 20");
+			tooltipText.name = "Tooltip";
+		}
+		tooltipText.Text = _event.text;
+		ShowAbove(tooltipText, _event.button);
+	}
+
+	public virtual void ProcessGameEvent(HideMouseOverButtonEvent _event)
+	{
+		if (tooltipText != null)
+		{
+			tooltipText.Visible = false;
+		}
+		if (windowTooltip != null)
+		{
+			windowTooltip.Visible = false;
+		}
+		EventManager.SimulatedEvents.Clear();
 	}
 
 	public virtual void ProcessGameEvent(SimulateNextFireballEvent _event)
@@ -109,6 +146,15 @@ public class MouseOverHandler : GameEventHandler
 	public virtual void ProcessGameEvent(UIProcessAttackInfoEvent _event)
 	{
 		EventManager.AddSimulatedEvent(_event);
+	}
+
+	/// <summary>
+	/// Shows the tooltip on top of the button's upper edge, in front of it.
+	/// </summary>
+	private void ShowAbove(DDGameObject _tooltip, ButtonBase _button)
+	{
+		_tooltip.transform.position = _button.transform.position + new Vector3(0, _button.Height, -1);
+		_tooltip.Visible = true;
 	}
 }
 

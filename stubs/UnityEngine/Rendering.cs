@@ -60,8 +60,14 @@ namespace UnityEngine
 
 	public class BoxCollider : Component
 	{
+		public bool enabled = true;
 		public Vector3 size;
 		public Vector3 center;
+	}
+
+	public class MeshCollider : Component
+	{
+		public Mesh sharedMesh;
 	}
 
 	public enum FilterMode { Point, Bilinear, Trilinear }
