@@ -17,6 +17,7 @@ public class GameManager : MonoBehaviour
 		new GameObject("EventManager").AddComponent<EventManager>();
 		new GameObject("SoundManager").AddComponent<SoundManager>();
 		new GameObject("MusicManager").AddComponent<MusicManager>();
+		new GameObject("ToastManager").AddComponent<ToastManager>();
 		gridManager = new GridManager();
 		interfaceManager = new GameObject("InterfaceManager").AddComponent<InterfaceManager>();
 		mouseFollower = new GameObject("MouseFollower").AddComponent<MouseFollower>();

@@ -61,6 +61,7 @@ namespace UnityEngine
 
 	public class BoxCollider : Component
 	{
+		public bool enabled = true;
 		public Vector3 size;
 		public Vector3 center;
 	}
@@ -83,6 +84,11 @@ namespace UnityEngine
 		{
 			isPlaying = false;
 		}
+	}
+
+	public class MeshCollider : Component
+	{
+		public Mesh sharedMesh;
 	}
 
 	public enum FilterMode { Point, Bilinear, Trilinear }
