@@ -21,6 +21,7 @@ public static class Scenes
 				.SetValue(manager, new List<InfoPanelBase> { playPanel });
 		});
 		Engine.AddScene("GameplayScene", () => new GameObject("GameManager").AddComponent<GameManager>());
+		Engine.AddScene("UpsellScene", () => new GameObject("UpsellScreenManager").AddComponent<UpsellScreenManager>());
 	}
 
 	/// <summary>
@@ -60,7 +61,7 @@ public static class Program
 		Application.LoadLevel("StartupScene");
 		RunFrames(120);
 		Show();
-		Console.WriteLine("Commands: frames N | click NAME | key | play CLASS (ClassFighter, ClassWizard…) | show | quit");
+		Console.WriteLine("Commands: frames N | click NAME | key | play CLASS (ClassFighter, ClassWizard…) | load SCENE (UpsellScene…) | show | quit");
 		string line;
 		while (!Application.quitRequested && (line = Console.ReadLine()) != null)
 		{
@@ -85,6 +86,11 @@ public static class Program
 					}
 					InfoCarrier.GetInfoCarrier().ClassChoice = playerClass;
 					Application.LoadLevel("GameplayScene");
+					RunFrames(2);
+					Show();
+					break;
+				case "load":
+					Application.LoadLevel(words.Length > 1 ? words[1] : "StartupScene");
 					RunFrames(2);
 					Show();
 					break;

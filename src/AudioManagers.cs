@@ -53,6 +53,12 @@ public class MusicHandler : GameEventHandler
 	public MusicHandler() : base(10)
 	{
 		typeList.Add(typeof(MusicReturnToProfilesEvent));
+		typeList.Add(typeof(MusicSetGlobalVolumeEvent));
+	}
+
+	public virtual void ProcessGameEvent(MusicSetGlobalVolumeEvent _event)
+	{
+		MusicManager.GetMusicManager().Volume = _event.volume;
 	}
 
 	public virtual void ProcessGameEvent(MusicReturnToProfilesEvent _event)
@@ -73,6 +79,13 @@ public class SoundHandler : GameEventHandler
 		typeList.Add(typeof(AudioWallBreakEvent));
 		typeList.Add(typeof(AudioPotionQuaffEvent));
 		typeList.Add(typeof(AudioPaperShuffleEvent));
+		typeList.Add(typeof(EffectsVolumeSetEvent));
+	}
+
+	public virtual void ProcessGameEvent(EffectsVolumeSetEvent _event)
+	{
+		InfoCarrier.GetInfoCarrier().EffectsVolumeMaster = _event.volume;
+		SoundManager.GetSoundManager().Volume = _event.volume;
 	}
 
 	public virtual void ProcessGameEvent(AudioEvent _event)

@@ -185,6 +185,10 @@ public class AudioPaperShuffleEvent : AudioEvent
 {
 	public float volume;
 
+	public AudioPaperShuffleEvent(float _delay) : this(_delay, 1)
+	{
+	}
+
 	public AudioPaperShuffleEvent(float _delay, float _volume) : base(_delay)
 	{
 		volume = _volume;
@@ -232,6 +236,27 @@ public class UIProcessAttackInfoEvent : GameEvent
 		attackInfo = _attackInfo;
 		enemy = _enemy;
 	}
+}
+#endregion
+
+#region Volumes, profiles and loading
+public class VolumeEvent : GameEvent
+{
+	public float volume;
+	public VolumeEvent(float _volume) { volume = _volume; }
+}
+
+public class EffectsVolumeSetEvent : VolumeEvent { public EffectsVolumeSetEvent(float _volume) : base(_volume) { } }
+public class MusicSetGlobalVolumeEvent : VolumeEvent { public MusicSetGlobalVolumeEvent(float _volume) : base(_volume) { } }
+
+public class DeleteProfileEvent : GameEvent
+{
+	public string profileName;
+	public DeleteProfileEvent(string _profileName) { profileName = _profileName; }
+}
+
+public class UIHideLoadingPanelEvent : GameEvent
+{
 }
 #endregion
 

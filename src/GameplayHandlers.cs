@@ -11,6 +11,12 @@ public class SaveLoadHandler : GameEventHandler
 		typeList.Add(typeof(LoadKingdomStartEvent));
 		typeList.Add(typeof(SaveRunRestartEvent));
 		typeList.Add(typeof(SaveStatEvent));
+		typeList.Add(typeof(DeleteProfileEvent));
+	}
+
+	public virtual void ProcessGameEvent(DeleteProfileEvent _event)
+	{
+		PlayerPrefs.DeleteKey(SaveData.PrefsKey(_event.profileName));
 	}
 
 	public virtual void ProcessGameEvent(LoadKingdomStartEvent _event)

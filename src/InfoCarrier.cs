@@ -98,6 +98,7 @@ public class InfoCarrier : MonoBehaviour
 	public RadialModeEnum RadialMenuMode;
 	public bool DeselectOnMoveMode;
 	public float VolumeMaster = 1.0f;
+	public float EffectsVolumeMaster = 1.0f;
 	public float SelectorOpacity = 1.0f;
 	#endregion
 

@@ -64,3 +64,10 @@ public class KillMonsterTask
 public class Goblin : EnemyBase
 {
 }
+
+// The tutorial dungeons, where runs record no encouragement.
+public class TutorialDungeon01 { }
+public class TutorialDungeon02 { }
+public class TutorialDungeon03 { }
+public class TutorialDungeon04 { }
+public class TutorialDungeonLiveFire { }

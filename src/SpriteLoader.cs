@@ -40,6 +40,15 @@ public class SpriteLoader
 	}
 
 	/// <summary>
+	/// A sprite stretched from a rectangle of a texture whose border pixels would keep their size;
+	/// nothing is drawn here, so it is the plain sprite of that size.
+	/// </summary>
+	public SpriteBase CreateBorderedSprite(string _texturePath, Vector4 _textureRect, float _width, float _height, int _borderX, int _borderY, bool _tiled)
+	{
+		return CreateSprite(_texturePath, _textureRect, _width, _height);
+	}
+
+	/// <summary>
 	/// A numbered cell of the sprite sheets.
 	/// </summary>
 	public SpriteBase GetSpriteFromNumber(int _spriteNumber, float _width, float _height)

@@ -106,6 +106,19 @@ public class MouseOverHandler : GameEventHandler
 		typeList.Add(typeof(ShowWindowTooltipEvent));
 		typeList.Add(typeof(ShowMouseOverButtonEvent));
 		typeList.Add(typeof(HideMouseOverButtonEvent));
+		typeList.Add(typeof(UIHideLoadingPanelEvent));
+	}
+
+	/// <summary>
+	/// A scene that has loaded takes away the loading cover, if one is shown.
+	/// </summary>
+	public virtual void ProcessGameEvent(UIHideLoadingPanelEvent _event)
+	{
+		GameObject loadingPanel = GameObject.Find("LoadingPanel");
+		if (loadingPanel != null)
+		{
+			Object.Destroy(loadingPanel);
+		}
 	}
 
 	public virtual void ProcessGameEvent(ShowWindowTooltipEvent _event)
