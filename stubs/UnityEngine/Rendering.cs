@@ -67,22 +67,20 @@ namespace UnityEngine
 	}
 
 	/// <summary>
-	/// Plays named clips; no clip is shipped, so it keeps the one asked for.
+	/// Plays named clips; no clip is shipped, so it keeps the name of the one playing.
 	/// </summary>
 	public class Animation : Behaviour
 	{
 		public string clip = string.Empty;
-		public bool isPlaying;
 
 		public void Play(string _clip)
 		{
 			clip = _clip;
-			isPlaying = true;
 		}
 
 		public void Stop()
 		{
-			isPlaying = false;
+			clip = string.Empty;
 		}
 	}
 

@@ -15,11 +15,6 @@ namespace UnityEngine
 			Console.WriteLine(_message);
 		}
 
-		public static void LogWarning(object _message)
-		{
-			Console.WriteLine("Warning: " + _message);
-		}
-
 		public static void LogError(object _message)
 		{
 			Console.WriteLine("Error: " + _message);

@@ -44,11 +44,6 @@ namespace UnityEngine
 			return new Vector2(_a.x + _b.x, _a.y + _b.y);
 		}
 
-		public static Vector2 operator *(Vector2 _a, float _d)
-		{
-			return new Vector2(_a.x * _d, _a.y * _d);
-		}
-
 		public static implicit operator Vector2(Vector3 _v)
 		{
 			return new Vector2(_v.x, _v.y);
@@ -83,10 +78,8 @@ namespace UnityEngine
 		}
 
 		public static Vector3 zero { get { return new Vector3(0, 0, 0); } }
-		public static Vector3 one { get { return new Vector3(1, 1, 1); } }
 		public static Vector3 up { get { return new Vector3(0, 1, 0); } }
 		public static Vector3 down { get { return new Vector3(0, -1, 0); } }
-		public static Vector3 left { get { return new Vector3(-1, 0, 0); } }
 		public static Vector3 right { get { return new Vector3(1, 0, 0); } }
 		public static Vector3 forward { get { return new Vector3(0, 0, 1); } }
 		public static Vector3 back { get { return new Vector3(0, 0, -1); } }
@@ -118,17 +111,6 @@ namespace UnityEngine
 		public static Vector3 Cross(Vector3 _a, Vector3 _b)
 		{
 			return new Vector3(_a.y * _b.z - _a.z * _b.y, _a.z * _b.x - _a.x * _b.z, _a.x * _b.y - _a.y * _b.x);
-		}
-
-		public static float Distance(Vector3 _a, Vector3 _b)
-		{
-			return (_a - _b).magnitude;
-		}
-
-		public static Vector3 Lerp(Vector3 _a, Vector3 _b, float _t)
-		{
-			_t = Mathf.Clamp01(_t);
-			return _a + (_b - _a) * _t;
 		}
 
 		public static Vector3 operator +(Vector3 _a, Vector3 _b) { return new Vector3(_a.x + _b.x, _a.y + _b.y, _a.z + _b.z); }
@@ -280,27 +262,11 @@ namespace UnityEngine
 		public static Color magenta { get { return new Color(1, 0, 1); } }
 		public static Color gray { get { return new Color(0.5f, 0.5f, 0.5f); } }
 		public static Color grey { get { return gray; } }
-		public static Color clear { get { return new Color(0, 0, 0, 0); } }
 
 		public static Color Lerp(Color _a, Color _b, float _t)
 		{
 			_t = Mathf.Clamp01(_t);
 			return new Color(_a.r + (_b.r - _a.r) * _t, _a.g + (_b.g - _a.g) * _t, _a.b + (_b.b - _a.b) * _t, _a.a + (_b.a - _a.a) * _t);
-		}
-
-		public static Color operator *(Color _c, float _d)
-		{
-			return new Color(_c.r * _d, _c.g * _d, _c.b * _d, _c.a * _d);
-		}
-
-		public static Color operator +(Color _a, Color _b)
-		{
-			return new Color(_a.r + _b.r, _a.g + _b.g, _a.b + _b.b, _a.a + _b.a);
-		}
-
-		public static Color operator -(Color _a, Color _b)
-		{
-			return new Color(_a.r - _b.r, _a.g - _b.g, _a.b - _b.b, _a.a - _b.a);
 		}
 
 		public static bool operator ==(Color _a, Color _b)
@@ -365,16 +331,6 @@ namespace UnityEngine
 		{
 			get { return size * 0.5f; }
 		}
-
-		public Vector3 min
-		{
-			get { return center - extents; }
-		}
-
-		public Vector3 max
-		{
-			get { return center + extents; }
-		}
 	}
 
 	public static class Mathf
@@ -390,14 +346,12 @@ namespace UnityEngine
 		public static float Min(float _a, float _b) { return _a < _b ? _a : _b; }
 		public static int Min(int _a, int _b) { return _a < _b ? _a : _b; }
 		public static float Max(float _a, float _b) { return _a > _b ? _a : _b; }
-		public static int Max(int _a, int _b) { return _a > _b ? _a : _b; }
 		public static float Clamp(float _f, float _min, float _max) { return _f < _min ? _min : (_f > _max ? _max : _f); }
 		public static float Clamp01(float _f) { return Clamp(_f, 0, 1); }
 
 		// Halves round to the even number, as in the engine.
 		public static int RoundToInt(float _f) { return (int)Math.Round(_f); }
 		public static int CeilToInt(float _f) { return (int)Math.Ceiling(_f); }
-		public static int FloorToInt(float _f) { return (int)Math.Floor(_f); }
 	}
 
 	public static class Random
@@ -407,11 +361,6 @@ namespace UnityEngine
 		public static void InitState(int _seed)
 		{
 			generator = new System.Random(_seed);
-		}
-
-		public static float value
-		{
-			get { return (float)generator.NextDouble(); }
 		}
 
 		/// <summary>
