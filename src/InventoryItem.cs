@@ -44,8 +44,6 @@ public class InventoryItem
 	public string Description { get { return description; } }
 	public virtual string Explanation { get { return explanation; } }
 	public int SpriteNumber { get { return spriteNumber; } }
-	public InventoryItemType ItemType { get { return itemType; } }
-	public InventoryItemUseInfo UseType { get { return useType; } }
 	public PlayerObject Owner { get { return owner; } }
 	#endregion
 

@@ -40,11 +40,8 @@ public class PlayerClass
 	#region Properties
 	public string Name { get { return name; } }
 	public string Description { get { return description; } }
-	public string PortraitName { get { return portraitName; } }
-	public string BuildingName { get { return buildingName; } }
 	public List<Type> ClassTraits { get { return classTraits; } }
 	public int SpriteNumber { get { return spriteNumber; } }
-	public int BuildingSpriteNum { get { return buildingSpriteNum; } }
 	public Type NonFloorGlyph { get { return nonFloorGlyph; } }
 	public bool ShowCodex { get { return showCodex; } }
 	#endregion
