@@ -2,7 +2,6 @@ using UnityEngine;
 
 // The animation events: each says what to show, where and after what delay.
 
-
 public class AnimRevealEvent : GameEvent
 {
 	public GridPos position;
@@ -207,34 +206,6 @@ public class AnimSpellLoadEvent : GameEvent
 	}
 }
 
-public class AnimRetreatEvent : GameEvent
-{
-	public GridPos fromPosition;
-	public GridPos toPosition;
-	public float delay;
-
-	public AnimRetreatEvent(GridPos _fromPosition, GridPos _toPosition, float _delay)
-	{
-		fromPosition = _fromPosition;
-		toPosition = _toPosition;
-		delay = _delay;
-	}
-}
-
-public class AnimTeleportEvent : GameEvent
-{
-	public GridPos fromPosition;
-	public GridPos toPosition;
-	public float delay;
-
-	public AnimTeleportEvent(GridPos _fromPosition, GridPos _toPosition, float _delay)
-	{
-		fromPosition = _fromPosition;
-		toPosition = _toPosition;
-		delay = _delay;
-	}
-}
-
 public class AnimRevealEdgeEvent : GameEvent
 {
 	public GridLevel parentLevel;
@@ -307,66 +278,6 @@ public class AnimEnemyHealthRegenEvent : GameEvent
 		enemyPos = _enemyPos;
 		healthRegened = _healthRegened;
 		poisoned = _poisoned;
-		delay = _delay;
-	}
-}
-
-public class AnimHealthRegenEvent : GameEvent
-{
-	public GridPos playerPos;
-	public GridPos revealPos;
-	public int healthRegened;
-	public float delay;
-
-	public AnimHealthRegenEvent(GridPos _playerPos, GridPos _revealPos, int _healthRegened, float _delay)
-	{
-		playerPos = _playerPos;
-		revealPos = _revealPos;
-		healthRegened = _healthRegened;
-		delay = _delay;
-	}
-}
-
-public class AnimPoisonRegenEvent : GameEvent
-{
-	public GridPos playerPos;
-	public GridPos revealPos;
-	public float delay;
-
-	public AnimPoisonRegenEvent(GridPos _playerPos, GridPos _revealPos, float _delay)
-	{
-		playerPos = _playerPos;
-		revealPos = _revealPos;
-		delay = _delay;
-	}
-}
-
-public class AnimManaRegenEvent : GameEvent
-{
-	public GridPos playerPos;
-	public GridPos revealPos;
-	public int manaRegened;
-	public float delay;
-
-	public AnimManaRegenEvent(GridPos _playerPos, GridPos _revealPos, int _manaRegened, float _delay)
-	{
-		playerPos = _playerPos;
-		revealPos = _revealPos;
-		manaRegened = _manaRegened;
-		delay = _delay;
-	}
-}
-
-public class AnimManaburnRegenEvent : GameEvent
-{
-	public GridPos playerPos;
-	public GridPos revealPos;
-	public float delay;
-
-	public AnimManaburnRegenEvent(GridPos _playerPos, GridPos _revealPos, float _delay)
-	{
-		playerPos = _playerPos;
-		revealPos = _revealPos;
 		delay = _delay;
 	}
 }
@@ -492,3 +403,56 @@ public class AnimManaStatUpdateEvent : AnimStatUpdateEvent { public AnimManaStat
 public class AnimConversionStatUpdateEvent : AnimStatUpdateEvent { public AnimConversionStatUpdateEvent(int _amount, float _delay) : base(_amount, _delay) { } }
 public class AnimPietyStatUpdateEvent : AnimStatUpdateEvent { public AnimPietyStatUpdateEvent(int _amount, float _delay) : base(_amount, _delay) { } }
 public class AnimGoldStatUpdateEvent : AnimStatUpdateEvent { public AnimGoldStatUpdateEvent(int _amount, float _delay) : base(_amount, _delay) { } }
+
+/// <summary>
+/// Base of the animations that go from one cell to another.
+/// </summary>
+public class AnimPathEvent : GameEvent
+{
+	public GridPos fromPosition;
+	public GridPos toPosition;
+	public float delay;
+
+	public AnimPathEvent(GridPos _fromPosition, GridPos _toPosition, float _delay)
+	{
+		fromPosition = _fromPosition;
+		toPosition = _toPosition;
+		delay = _delay;
+	}
+}
+
+public class AnimRetreatEvent : AnimPathEvent { public AnimRetreatEvent(GridPos _fromPosition, GridPos _toPosition, float _delay) : base(_fromPosition, _toPosition, _delay) { } }
+public class AnimTeleportEvent : AnimPathEvent { public AnimTeleportEvent(GridPos _fromPosition, GridPos _toPosition, float _delay) : base(_fromPosition, _toPosition, _delay) { } }
+
+/// <summary>
+/// Base of the regeneration animations: what the hero regains flies from a revealed cell to the
+/// hero's display.
+/// </summary>
+public class AnimRegenEvent : GameEvent
+{
+	public GridPos playerPos;
+	public GridPos revealPos;
+	public float delay;
+
+	public AnimRegenEvent(GridPos _playerPos, GridPos _revealPos, float _delay)
+	{
+		playerPos = _playerPos;
+		revealPos = _revealPos;
+		delay = _delay;
+	}
+}
+
+public class AnimPoisonRegenEvent : AnimRegenEvent { public AnimPoisonRegenEvent(GridPos _playerPos, GridPos _revealPos, float _delay) : base(_playerPos, _revealPos, _delay) { } }
+public class AnimManaburnRegenEvent : AnimRegenEvent { public AnimManaburnRegenEvent(GridPos _playerPos, GridPos _revealPos, float _delay) : base(_playerPos, _revealPos, _delay) { } }
+
+public class AnimHealthRegenEvent : AnimRegenEvent
+{
+	public int healthRegened;
+	public AnimHealthRegenEvent(GridPos _playerPos, GridPos _revealPos, int _healthRegened, float _delay) : base(_playerPos, _revealPos, _delay) { healthRegened = _healthRegened; }
+}
+
+public class AnimManaRegenEvent : AnimRegenEvent
+{
+	public int manaRegened;
+	public AnimManaRegenEvent(GridPos _playerPos, GridPos _revealPos, int _manaRegened, float _delay) : base(_playerPos, _revealPos, _delay) { manaRegened = _manaRegened; }
+}

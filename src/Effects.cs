@@ -159,26 +159,21 @@ public class SanguineEffect : DescribedEffect
 	}
 }
 
-public class MagicResistEffect : DescribedEffect
+/// <summary>
+/// Base of the resistances: a share in percent, and the hero's cap that it was built with.
+/// </summary>
+public class ResistEffect : DescribedEffect
 {
 	public float resist;
 	public int maxResistance;
 
-	public MagicResistEffect(EffectManager _effectManager, float _resist, int _maxResistance) : base(_effectManager, _resist)
+	public ResistEffect(EffectManager _effectManager, float _resist, int _maxResistance) : base(_effectManager, _resist)
 	{
 		resist = _resist;
 		maxResistance = _maxResistance;
 	}
 }
 
-public class PhysicalResistEffect : DescribedEffect
-{
-	public float resist;
-	public int maxResistance;
+public class MagicResistEffect : ResistEffect { public MagicResistEffect(EffectManager _effectManager, float _resist, int _maxResistance) : base(_effectManager, _resist, _maxResistance) { } }
 
-	public PhysicalResistEffect(EffectManager _effectManager, float _resist, int _maxResistance) : base(_effectManager, _resist)
-	{
-		resist = _resist;
-		maxResistance = _maxResistance;
-	}
-}
+public class PhysicalResistEffect : ResistEffect { public PhysicalResistEffect(EffectManager _effectManager, float _resist, int _maxResistance) : base(_effectManager, _resist, _maxResistance) { } }
