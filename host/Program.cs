@@ -19,6 +19,7 @@ public static class Scenes
 			StartupManager manager = new GameObject("StartupManager").AddComponent<StartupManager>();
 			typeof(StartupManager).GetField("myPanels", BindingFlags.Instance | BindingFlags.NonPublic)
 				.SetValue(manager, new List<InfoPanelBase> { playPanel });
+			new GameObject("GooglePlayController").AddComponent<GooglePlayController>();
 		});
 		Engine.AddScene("GameplayScene", () => new GameObject("GameManager").AddComponent<GameManager>());
 		Engine.AddScene("UpsellScene", () => new GameObject("UpsellScreenManager").AddComponent<UpsellScreenManager>());

@@ -39,6 +39,7 @@ public class DeathProtectionGlyph : GlyphItem
 {
 	public DeathProtectionGlyph() : base(0, 100, 0, typeof(LoadDeathProtectionGlyphEvent), TextManager.getTextManager().GetText("InvItemName_DeathProtectionGlyph"), "G_DeathProtection")
 	{
+		spendManaImmediately = false;
 		description = TextManager.getTextManager().GetText("InvItemDescription_DeathProtectionGlyph");
 		useType = InventoryItemUseInfo.Player;
 	}
@@ -48,6 +49,7 @@ public class BloodPowerGlyph : GlyphItem
 {
 	public BloodPowerGlyph() : base(0, 100, 0, typeof(LoadBloodPowerGlyphEvent), TextManager.getTextManager().GetText("InvItemName_BloodPowerGlyph"), "G_BloodPower")
 	{
+		spendManaImmediately = false;
 		description = TextManager.getTextManager().GetText("InvItemDescription_BloodPowerGlyph");
 		useType = InventoryItemUseInfo.Player;
 	}

@@ -198,8 +198,12 @@ public class GlyphCastHandler : GameEventHandler
 	public void CastAt(EnemyBase _enemy)
 	{
 		GlyphItem glyph = LoadedGlyph;
-		LoadedGlyph = null;
 		PlayerObject player = glyph.Owner;
+		if (glyph is PetrifyGlyph && _enemy.IsBoss)
+		{
+			return;
+		}
+		LoadedGlyph = null;
 		AttackInfoObject attackInfo = new AttackInfoObject(player, _enemy);
 		GameEvent cast;
 		if (glyph is FireballGlyph)
@@ -245,12 +249,14 @@ public class GlyphCastHandler : GameEventHandler
 	}
 
 	/// <summary>
-	/// A monster that is not a boss leaves the grid and turns to stone where it stood.
+	/// A monster that is not a boss leaves the grid and turns to stone where it stood; the hero
+	/// gains the petrify experience.
 	/// </summary>
 	public virtual void ProcessGameEvent(PetrifyGlyphCastEvent _event)
 	{
 		if (!_event.enemy.IsBoss)
 		{
+			_event.player.Effects.AddEffect(typeof(PetrifyExperienceEffect));
 			_event.enemy.ParentLevel.RemoveEnemy(_event.enemy);
 			_event.enemy.Destroy();
 			EventManager.AddEvent(new EnemyPetrifyEvent(_event.enemy));

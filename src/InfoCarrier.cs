@@ -141,7 +141,7 @@ public class InfoCarrier : MonoBehaviour
 		{
 			EventManager.AddEvent(new ScreenScaleEvent(ratio));
 		}
-		else if (PlayerPrefs.GetInt("fullscreen", 0) == 1 && !Screen.fullScreen)
+		else if (PlayerPrefs.HasKey("fullscreen") && (PlayerPrefs.GetInt("fullscreen", 0) == 1) != Screen.fullScreen)
 		{
 			EventManager.AddEvent(new FullscreenToggleEvent());
 		}

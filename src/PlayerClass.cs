@@ -85,7 +85,7 @@ public class PlayerClass
 /// </summary>
 public class PlayerRace
 {
-	protected string nameListKey = string.Empty;
+	protected string nameListKey = "humanNameList";
 
 	public string GetNameListKey()
 	{

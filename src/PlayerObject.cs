@@ -11,7 +11,7 @@ public class PlayerObject : DDGameObject
 	public Inventory Inventory;
 	public EffectManager Effects;
 	public int Level = 1;
-	public int ExpNextLevel = 5;
+	public int ExpNextLevel = 3;
 	public int Health = 10;
 	public int HealthMax = 10;
 	public int HealthBonus;

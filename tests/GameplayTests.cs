@@ -73,6 +73,7 @@ public class GameplayTests : GameTest
 		Assert.Equal(_healthMax, player.HealthMax);
 		Assert.Equal(_manaMax, player.ManaMax);
 		Assert.Equal(_bonusDamage, player.BonusDamagePercentage);
+		Assert.True(player.ExpNextLevel < 4);
 		foreach (string handler in _handlers.Split(',', StringSplitOptions.RemoveEmptyEntries))
 		{
 			Assert.NotNull(EventManager.GetHandlerByType(typeof(GameManager).Assembly.GetType(handler)));

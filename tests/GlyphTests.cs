@@ -157,8 +157,12 @@ public class GlyphTests : GameTest
 		Assert.False(grid.IsWall(3, 3));
 
 		Use(petrify);
+		Caster.CastAt(boss);
+		Engine.RunFrame();
+		Assert.Equal(10, player.Mana);
 		Caster.CastAt(monster);
 		Engine.RunFrame();
+		Assert.True(player.Effects.CheckEffect(typeof(PetrifyExperienceEffect)));
 		Assert.False(grid.IsEnemy(4, 4));
 		Assert.True(grid.IsWall(4, 4));
 		Assert.NotEqual(-1, grid.terrain[4, 4].PetrifiedSpriteNumber);
@@ -213,12 +217,14 @@ public class GlyphTests : GameTest
 		Assert.True(grid.IsWall(12, 10));
 		Assert.True(player.Effects.CheckEffect(typeof(StoneSkinEffect)));
 		Assert.Equal(4, player.Mana);
+		Assert.Equal("Destroys the walls around the hero.", blast.Explanation);
 	}
 
 	[Fact]
 	public void RevealShowsEveryCellAndSummonBringsTheNearestEnemy()
 	{
 		RevealGlyph reveal = Give<RevealGlyph>();
+		Assert.Equal("Reveals the whole level.", reveal.Explanation);
 		GenericGlyphIndicator indicator = new GenericGlyphIndicator(GameManager.gridManager.CurrentGrid, 1, 1);
 		Use(reveal);
 		Assert.Equal(8, player.Mana);
@@ -236,9 +242,11 @@ public class GlyphTests : GameTest
 	[Fact]
 	public void ClassGlyphsToggleBloodPowerAndLoadDeathProtection()
 	{
-		BloodPowerGlyph blood = Give<BloodPowerGlyph>();
+		BloodPowerGlyph blood = Give<BloodPowerGlyph>(typeof(ClassBerserker));
+		player.Mana = 10;
 		Use(blood);
 		Assert.True(player.Effects.CheckEffect(typeof(BloodPowerEffect)));
+		Assert.Equal(8, player.Mana);
 		Use(blood);
 		Assert.False(player.Effects.CheckEffect(typeof(BloodPowerEffect)));
 
@@ -246,6 +254,7 @@ public class GlyphTests : GameTest
 		player.Inventory.AddItem(protection);
 		Use(protection);
 		Assert.NotNull(EventManager.GetHandlerByType(typeof(PlayerDeathProtectionHandler)));
+		Assert.Equal(4, player.Mana);
 	}
 
 	[Fact]

@@ -158,6 +158,11 @@ public class StartupTests : GameTest
 		Assert.Equal(800, Screen.width);
 		Assert.Equal(0, PlayerPrefs.GetInt("fullscreen", 1));
 
+		// A new start goes full screen, then back to the saved window.
+		Load("StartupScene");
+		Assert.False(Screen.fullScreen);
+		Assert.Equal(800, Screen.width);
+
 		// A new start reads the saved scale back.
 		PlayerPrefs.SetFloat("resMultiplier", 0.5f);
 		Load("StartupScene");
@@ -192,8 +197,7 @@ public class StartupTests : GameTest
 	public void GooglePlayControllerStoresTheIdOnlyOnSuccess()
 	{
 		Load("StartupScene");
-		GooglePlayController controller = new GameObject("GooglePlay").AddComponent<GooglePlayController>();
-		Engine.RunFrame();
+		GooglePlayController controller = GameObject.Find("GooglePlayController").GetComponent<GooglePlayController>();
 		Assert.False(PlayerPrefs.HasKey("dd_user_googleID"));
 
 		SA_Singleton<GooglePlayManager>.instance.player = new GooglePlayer { playerId = "g42" };

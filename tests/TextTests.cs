@@ -36,6 +36,7 @@ public class TextTests : GameTest
 		string[] parts = name.Split(' ');
 		Assert.Contains(parts[0], new[] { "Sigrid", "Delphine", "Una", "Runa" });
 		Assert.Contains(parts[1], first);
+		Assert.Contains(Text.GetCharacterName(new ClassWizard(), new PlayerRace(), true).Split(' ')[1], new[] { "Ashford", "Blackwood", "Hale", "Marsh", "Thorne", "Wick" });
 
 		// A list that does not exist gives an empty name; the Gorgon has no female list and uses its male one.
 		Assert.Contains(Text.GetCharacterName(new ClassGorgon(), new TestRace("none"), true), new[] { "Ivo ", "Viktor ", "Norbert ", "Ulric " });
