@@ -193,13 +193,14 @@ public class GlyphCastHandler : GameEventHandler
 
 	/// <summary>
 	/// Casts the loaded glyph at the enemy that the hero picked: its mana is spent and its cast
-	/// event fires, as the glyph's own preview shows.
+	/// event fires, as the glyph's own preview shows. A glyph whose use type spares bosses stays
+	/// loaded when a boss is picked.
 	/// </summary>
 	public void CastAt(EnemyBase _enemy)
 	{
 		GlyphItem glyph = LoadedGlyph;
 		PlayerObject player = glyph.Owner;
-		if (glyph is PetrifyGlyph && _enemy.IsBoss)
+		if (glyph.UseType == InventoryItemUseInfo.NonBossEnemyOrBlank && _enemy.IsBoss)
 		{
 			return;
 		}

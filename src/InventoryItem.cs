@@ -45,6 +45,7 @@ public class InventoryItem
 	public virtual string Explanation { get { return explanation; } }
 	public int SpriteNumber { get { return spriteNumber; } }
 	public PlayerObject Owner { get { return owner; } }
+	public InventoryItemUseInfo UseType { get { return useType; } }
 	#endregion
 
 	/// <summary>
