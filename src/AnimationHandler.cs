@@ -3533,12 +3533,13 @@ public class AnimationHandler : GameEventHandler
 			return;
 		}
 
-		// Queued once per frame. The first event drains statDelay and the "Reset" event rearms
-		// this check.
+		// Queued once per frame. The first event starts draining statDelay unless a drain is
+		// already running, and the "Reset" event rearms this check.
 		if( !resetExpected )
 		{
 			resetExpected = true;
-			EventManager.AddNextFrameEvent( new AnimResetFrameInfoEvent() );
+			if( statDelay <= 0 )
+				EventManager.AddNextFrameEvent( new AnimResetFrameInfoEvent() );
 			EventManager.AddNextFrameEvent( new ResetFrameStateEvent( "Reset" ) );
 		}
 
@@ -3640,7 +3641,8 @@ public class AnimationHandler : GameEventHandler
 		if( !resetExpected )
 		{
 			resetExpected = true;
-			EventManager.AddNextFrameEvent( new AnimResetFrameInfoEvent() );
+			if( statDelay <= 0 )
+				EventManager.AddNextFrameEvent( new AnimResetFrameInfoEvent() );
 			EventManager.AddNextFrameEvent( new ResetFrameStateEvent( "Reset" ) );
 		}
 
@@ -3733,7 +3735,8 @@ public class AnimationHandler : GameEventHandler
 		if( !resetExpected )
 		{
 			resetExpected = true;
-			EventManager.AddNextFrameEvent( new AnimResetFrameInfoEvent() );
+			if( statDelay <= 0 )
+				EventManager.AddNextFrameEvent( new AnimResetFrameInfoEvent() );
 			EventManager.AddNextFrameEvent( new ResetFrameStateEvent( "Reset" ) );
 		}
 		
@@ -3830,7 +3833,8 @@ public class AnimationHandler : GameEventHandler
 		if( !resetExpected )
 		{
 			resetExpected = true;
-			EventManager.AddNextFrameEvent( new AnimResetFrameInfoEvent() );
+			if( statDelay <= 0 )
+				EventManager.AddNextFrameEvent( new AnimResetFrameInfoEvent() );
 			EventManager.AddNextFrameEvent( new ResetFrameStateEvent( "Reset" ) );
 		}
 		
@@ -3918,7 +3922,8 @@ public class AnimationHandler : GameEventHandler
 		if( !resetExpected )
 		{
 			resetExpected = true;
-			EventManager.AddNextFrameEvent( new AnimResetFrameInfoEvent() );
+			if( statDelay <= 0 )
+				EventManager.AddNextFrameEvent( new AnimResetFrameInfoEvent() );
 			EventManager.AddNextFrameEvent( new ResetFrameStateEvent( "Reset" ) );
 		}
 		
@@ -4005,7 +4010,8 @@ public class AnimationHandler : GameEventHandler
 		if( !resetExpected )
 		{
 			resetExpected = true;
-			EventManager.AddNextFrameEvent( new AnimResetFrameInfoEvent() );
+			if( statDelay <= 0 )
+				EventManager.AddNextFrameEvent( new AnimResetFrameInfoEvent() );
 			EventManager.AddNextFrameEvent( new ResetFrameStateEvent( "Reset" ) );
 		}
 		

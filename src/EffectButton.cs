@@ -124,7 +124,7 @@ public class EffectButton : ButtonBase {
 			// Each shadow is offset one more 1/30 to the left or down, and sits behind the main
 			// text at -0.0017.
 			cornerTextShadow1.transform.localPosition = new Vector3( xPos - 0.033333335f * 2, yPos - 0.1f, -0.0016f );
-			cornerTextShadow2.transform.localPosition = new Vector3( xPos - 0.033333335f, yPos - 0.033333335f * 2, -0.0015f );
+			cornerTextShadow2.transform.localPosition = new Vector3( xPos - 0.033333335f, yPos - 0.1f - 0.033333335f, -0.0015f );
 			
 			cornerText.Visible = true;
 			cornerTextShadow1.Visible = true;

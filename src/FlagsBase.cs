@@ -63,8 +63,8 @@ public class FlagsBase
     public void SwapFlags(int _flag1, int _flag2)
     {
         bool temp = flags[_flag1];
-        flags[_flag1] = !flags[_flag2];
-        flags[_flag2] = !temp;
+        flags[_flag1] = flags[_flag2];
+        flags[_flag2] = temp;
     }
 
     /// <summary>
@@ -153,6 +153,10 @@ public class FlagsBase
         string output = string.Empty;
         for (int i = 0; i < flags.Length; i++)
         {
+            if (!flags[i])
+            {
+                continue;
+            }
             if (output.Length > 0)
             {
                 output += ",";

@@ -221,6 +221,8 @@ public abstract class AppliedEffect
 		if (cornerTextMesh != null)
 		{
 			cornerTextMesh.Visible = !verboseMode;
+			cornerTextMeshShadow1.Visible = !verboseMode;
+			cornerTextMeshShadow2.Visible = !verboseMode;
 		}
 		return np;
 	}
@@ -373,7 +375,7 @@ public abstract class AppliedEffect
 	protected virtual void CreateShortDescription()
 	{
 		effectShortDescription = TextMeshBase.CreateNew();
-		effectShortDescription.Text = shortDescription;
+		effectShortDescription.Text = "!#0.24,0.12,0#!" + shortDescription;
 	}
 
 	/// <summary>

@@ -14,6 +14,10 @@ public class GooglePlayController : MonoBehaviour {
 		SA_Singleton<GooglePlayConnection>.instance.connect();
 	}
 	
+	void OnDestroy () {
+		GooglePlayConnection.ActionConnectionResultReceived -= ActionConnectionResultReceived;
+	}
+
 	// Update is called once per frame
 	void Update () {
 	

@@ -39,12 +39,6 @@ public class HealGlyph : GlyphItem
 	public override void MouseOverItem()
 	{
 		base.MouseOverItem();
-		
-		if (CanUseNow())
-		{
-			// spend mana event, heal event
-			EventManager.AddSimulatedEvent(new LoadHealGlyphEvent(owner, this));
-		}
 	}
 
 	public override bool CanUseNow()

@@ -39,7 +39,7 @@ public static class InstanceBuilder
             for (int i = 0; i < _params.Length; i++)
             {
                 hash = hash * FnvPrime32;
-                hash = hash ^ _params[i].GetHashCode();
+                hash = hash ^ (_params[i] == null ? 0 : _params[i].GetHashCode());
             }
 
             return hash;
@@ -107,7 +107,7 @@ public static class InstanceBuilder
                         errorString.Append(", ");
                     }
 
-                    errorString.Append(_params[i].GetType() + " " + _params[i]);
+                    errorString.Append(_params[i] == null ? "null" : _params[i].GetType() + " " + _params[i]);
                 }
 
                 errorString.Append("\nERROR: " + error + " " + error.Message);

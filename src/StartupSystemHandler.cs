@@ -376,7 +376,7 @@ public class StartupSystemHandler : GameEventHandler
             }
         }
 
-        WWW webConnection = new WWW("http://www.gameserver.example/login.php?junkData=" + Guid.NewGuid().ToString(), loginform);
+        WWW webConnection = new WWW("https://www.gameserver.example/login.php?junkData=" + Guid.NewGuid().ToString(), loginform);
 
         float counter = 0.0f;
         while (counter < 10.0f)
@@ -386,7 +386,7 @@ public class StartupSystemHandler : GameEventHandler
             if (webConnection.isDone)
             {
                 counter = 25.0f;
-                if (webConnection.error != null)
+                if (webConnection.error != null || webConnection.text.Split(new string[] { " " }, StringSplitOptions.RemoveEmptyEntries).Length < 7)
                 {
                     if (!_silentLogin)
                     {

@@ -255,7 +255,7 @@ public class SystemHandler : GameEventHandler
 			counter += 0.2f;
 			if(webConnection.isDone) {
 				counter = 25;
-				if(webConnection.error != null) {
+				if(webConnection.error != null || webConnection.text.Split(new string[]{" "} , StringSplitOptions.RemoveEmptyEntries).Length < 7) {
 					if(!_silentLogin){
 						List<ButtonBase> buttonList = new List<ButtonBase>();
 						
@@ -313,8 +313,10 @@ public class SystemHandler : GameEventHandler
 								PaperTextButton retryButton = PaperTextButton.CreateNew(3, 1, "Log in", 0);
 								retryButton.AddEvent(InputEventType.MouseRelease, typeof(SwitchSceneEvent), new object[]{"StartupScene"});
 								PaperTextButton continueButton = PaperTextButton.CreateNew(3, 1, "Log out", 0);
+								continueButton.AddEvent(InputEventType.MouseRelease, typeof(LogoutGameEvent), new object[]{});
 								
 								buttonList.Add(retryButton);
+								buttonList.Add(continueButton);
 								ChoicePanel.CreateNew("Someone else logged in while you were playing, you need to log in again, or log out and continue without cloud saves", buttonList, errorSprite, ImageAlign.left, true);
 							}
 						} else {

@@ -249,10 +249,10 @@ public class TextManager {
             _currentWordWidth = fontInfo.StringWidth ( _currentWord );
 
             //split words that are longer than a single line
-            if ( _currentWordWidth > _maxWidth ) {
+            if ( _currentWordWidth > _maxWidth && _currentWord.Length > 1 ) {
                 string _startWord = _currentWord, _endWord;
                 int _lastIndex = _startWord.Length - 1;
-                while ( fontInfo.StringWidth ( _startWord ) > _maxWidth ) {
+                while ( _startWord.Length > 1 && fontInfo.StringWidth ( _startWord ) > _maxWidth ) {
                     _startWord = _startWord.Remove ( _lastIndex );
                     _lastIndex--;
                 }

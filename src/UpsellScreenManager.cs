@@ -29,10 +29,10 @@ public class UpsellScreenManager : MonoBehaviour
 
         GameObject animationObject = new GameObject();
         animationObject.name = "AnimationManager";
-        animationManager = (AnimationManager)eventObject.AddComponent(typeof(AnimationManager));
+        animationManager = (AnimationManager)animationObject.AddComponent(typeof(AnimationManager));
         GameObject soundObject = new GameObject();
         soundObject.name = "SoundManager";
-        soundManager = (SoundManager)eventObject.AddComponent(typeof(SoundManager));
+        soundManager = (SoundManager)soundObject.AddComponent(typeof(SoundManager));
         AddUpsellHandlers();
 
         SpriteLoader spriteLoader = SpriteLoader.GetSpriteLoader();

@@ -1,5 +1,9 @@
 using System;
 using System.Collections.Generic;
+using System.Net;
+using System.Net.Http;
+using System.Threading;
+using System.Threading.Tasks;
 using UnityEngine;
 using Xunit;
 
@@ -10,8 +14,11 @@ using Xunit;
 /// </summary>
 public abstract class GameTest
 {
+	private static readonly HttpClient offline = WWW.client;
+
 	protected GameTest()
 	{
+		WWW.client = offline;
 		Engine.Reset();
 		StartupManager.SetState(StartupScreenStates.entry);
 		Scenes.Register();
@@ -97,5 +104,28 @@ public class Recorder : GameEventHandler
 	public void ProcessGameEvent(GameEvent _event)
 	{
 		events.Add(_event);
+	}
+}
+
+/// <summary>
+/// Answers every web request with the same text, for the server that is not here, and keeps the
+/// address last asked for.
+/// </summary>
+public class Server : HttpMessageHandler
+{
+	private string answer;
+	public Uri asked;
+
+	public static Server Answer(string _answer)
+	{
+		Server server = new Server { answer = _answer };
+		WWW.client = new HttpClient(server);
+		return server;
+	}
+
+	protected override Task<HttpResponseMessage> SendAsync(HttpRequestMessage _request, CancellationToken _token)
+	{
+		asked = _request.RequestUri;
+		return Task.FromResult(new HttpResponseMessage(HttpStatusCode.OK) { Content = new StringContent(answer) });
 	}
 }

@@ -30,6 +30,9 @@ public class GlyphTests : GameTest
 		Assert.True(heal.CanUseNow());
 		player.Health = 1;
 		player.Level = 2;
+		// The hover previews one heal, inside the mana check.
+		heal.MouseOverItem();
+		Assert.IsType<CheckManaEvent>(Assert.Single(EventManager.SimulatedEvents));
 		Assert.Equal("Heals 8 health and cures poison.", heal.Explanation);
 
 		Use(heal);

@@ -33,6 +33,13 @@ public class StartupTests : GameTest
 		RunUntil(() => StartupManager.CurrentState != StartupScreenStates.login_attempt);
 
 		Assert.Equal(StartupScreenStates.login_error_connection, StartupManager.CurrentState);
+
+		// An answer too short to read is a connection error too; the login goes out encrypted.
+		Server server = Server.Answer(md5.MD5("valid"));
+		Handle(new LoginAttemptEvent("hero@example.com", md5.MD5("secret"), false));
+		RunUntil(() => StartupManager.CurrentState != StartupScreenStates.login_attempt);
+		Assert.Equal(StartupScreenStates.login_error_connection, StartupManager.CurrentState);
+		Assert.Equal("https", server.asked.Scheme);
 	}
 
 	[Fact]

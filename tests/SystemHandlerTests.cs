@@ -49,9 +49,15 @@ public class SystemHandlerTests : GameTest
 		Assert.Equal("Logging in...", GameObject.Find("WaitingPanel").GetComponent<TextMesh>().text);
 	}
 
-	[Fact]
-	public void FailedLoginOffersToReturnToStartUp()
+	[Theory]
+	[InlineData(false)]
+	[InlineData(true)]
+	public void FailedLoginOffersToReturnToStartUp(bool _shortAnswer)
 	{
+		if (_shortAnswer)
+		{
+			Server.Answer(md5.MD5("valid"));
+		}
 		Handle(new LoginAttemptEvent("hero@example.com", md5.MD5("secret"), false));
 		Assert.Equal("hero@example.com", PlayerPrefs.GetString("dd_user_email"));
 
@@ -61,6 +67,23 @@ public class SystemHandlerTests : GameTest
 
 		Assert.Equal("StartupScene", Application.loadedLevelName);
 		Assert.Null(GameObject.Find("ChoicePanel"));
+	}
+
+	[Fact]
+	public void LoginTakenElsewhereOffersToLogOut()
+	{
+		string pass = md5.MD5("secret");
+		Server.Answer(md5.MD5("valid") + " " + md5.MD5("hero@example.com" + pass) + " ip1 ip2 current next edition");
+		PlayerPrefs.SetString("dd_user_valid_01", pass);
+		PlayerPrefs.SetString("dd_user_valid_03", "saved");
+
+		Handle(new LoginAttemptEvent("hero@example.com", pass, false));
+		RunUntil(() => GameObject.Find("ChoicePanel") != null);
+		Scenes.Click("PaperTextButton Log out");
+		Engine.RunFrame();
+
+		Assert.False(PlayerPrefs.HasKey("dd_user_valid_01"));
+		Assert.Equal("next", PlayerPrefs.GetString("dd_user_valid_03"));
 	}
 
 	[Fact]

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Threading;
 using UnityEngine;
 using Xunit;
 
@@ -56,6 +57,12 @@ public class TextTests : GameTest
 		Assert.Equal(new[] { " " }, Text.GetWrappedStrings(string.Empty, 10, font));
 		// A word wider than a line is split; a first word that fills the line leaves an empty line.
 		Assert.Equal(new[] { "", "abcd", "ef x" }, Text.GetWrappedStrings("abcdef x", 4.5f * a, font));
+		// Narrower than any letter, each piece keeps one letter.
+		List<string> narrow = null;
+		Thread wrap = new Thread(() => narrow = Text.GetWrappedStrings("ab c", -1, font)) { IsBackground = true };
+		wrap.Start();
+		Assert.True(wrap.Join(5000));
+		Assert.Equal(new[] { "", "a", "b", "c" }, narrow);
 	}
 
 	[Fact]

@@ -16,6 +16,7 @@ public class UtilityTests : GameTest
 		Assert.Null(InstanceBuilder.Build(typeof(SwitchSceneEvent), new object[] { 5 }));
 		Assert.Null(InstanceBuilder.Build(typeof(SwitchSceneEvent)));
 		Assert.Null(InstanceBuilder.Build(null, new object[] { }));
+		Assert.Null(InstanceBuilder.Build(typeof(SwitchSceneEvent), new object[] { null }));
 	}
 
 	[Fact]
@@ -111,10 +112,11 @@ public class UtilityTests : GameTest
 		b.CombineFlagsOr(a);
 		Assert.True(b.CheckFlag(1) && b.CheckFlag(2));
 
-		// Swapping writes each flag's opposite into the other.
 		b.SwapFlags(1, 3);
-		Assert.True(b.CheckFlag(1));
-		Assert.False(b.CheckFlag(3));
+		Assert.False(b.CheckFlag(1));
+		Assert.True(b.CheckFlag(3));
+		b.SwapFlags(2, 3);
+		Assert.True(b.CheckFlag(2) && b.CheckFlag(3));
 		b.ClearFlags();
 		Assert.False(b.CheckFlag(1));
 	}

@@ -103,7 +103,8 @@ namespace UnityEngine
 	/// </summary>
 	public class WWW
 	{
-		private static HttpClient client = new HttpClient { Timeout = TimeSpan.FromSeconds(30) };
+		// Tests hand in a client of their own that answers for the server.
+		internal static HttpClient client = new HttpClient { Timeout = TimeSpan.FromSeconds(30) };
 		private Task request;
 		private string body;
 		private string failure;
