@@ -36,11 +36,6 @@ public class HealGlyph : GlyphItem
 		}
 	}
 
-	public override void MouseOverItem()
-	{
-		base.MouseOverItem();
-	}
-
 	public override bool CanUseNow()
 	{
 		bool returnValue = base.CanUseNow();

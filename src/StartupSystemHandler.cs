@@ -386,7 +386,8 @@ public class StartupSystemHandler : GameEventHandler
             if (webConnection.isDone)
             {
                 counter = 25.0f;
-                if (webConnection.error != null || webConnection.text.Split(new string[] { " " }, StringSplitOptions.RemoveEmptyEntries).Length < 7)
+                string[] loginStrings = webConnection.text.Split(new string[] { " " }, StringSplitOptions.RemoveEmptyEntries);
+                if (webConnection.error != null || loginStrings.Length < 7)
                 {
                     if (!_silentLogin)
                     {
@@ -407,7 +408,6 @@ public class StartupSystemHandler : GameEventHandler
                 }
                 else
                 {
-                    string[] loginStrings = webConnection.text.Split(new string[] { " " }, StringSplitOptions.RemoveEmptyEntries);
                     string validationHash = loginStrings[0];
                     string securityHash = loginStrings[1];
                     string ipHash_old = loginStrings[2];

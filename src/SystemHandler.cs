@@ -255,7 +255,8 @@ public class SystemHandler : GameEventHandler
 			counter += 0.2f;
 			if(webConnection.isDone) {
 				counter = 25;
-				if(webConnection.error != null || webConnection.text.Split(new string[]{" "} , StringSplitOptions.RemoveEmptyEntries).Length < 7) {
+				string[] loginStrings = webConnection.text.Split(new string[]{" "} , StringSplitOptions.RemoveEmptyEntries);
+				if(webConnection.error != null || loginStrings.Length < 7) {
 					if(!_silentLogin){
 						List<ButtonBase> buttonList = new List<ButtonBase>();
 						
@@ -270,7 +271,6 @@ public class SystemHandler : GameEventHandler
 					}
 				} else {
 					EventManager.AddEvent(new UIHideWaitingPanelEvent());
-					string[] loginStrings = webConnection.text.Split(new string[]{" "} , StringSplitOptions.RemoveEmptyEntries);
 					string validationHash = loginStrings[0];
 					string securityHash = loginStrings[1];
 					string ipHash_old = loginStrings[2];
