@@ -19,7 +19,7 @@ public abstract class AppliedEffect
 	protected string codexDescription;
 	protected string codexShortDescription;
 	protected int spriteNum;
-	protected SpriteBase np;
+	protected SpriteBase iconSprite;
 	protected TextMeshBase effectShortDescription;
 	private TextMeshBase cornerTextMesh;
 	private TextMeshBase cornerTextMeshShadow1;
@@ -163,7 +163,7 @@ public abstract class AppliedEffect
 		{
 			// Before the icon exists, only the value is stored. CreateSprite reapplies it later to
 			// build the meshes.
-			if (np != null)
+			if (iconSprite != null)
 			{
 				// Setting the same text twice does nothing. CreateSprite clears cornerText first,
 				// so the reapplied value counts as a change.
@@ -175,23 +175,23 @@ public abstract class AppliedEffect
 					if (cornerTextMesh == null)
 					{
 						cornerTextMesh = TextMeshBase.CreateNew("fonts/Arial 16");
-						np.AddChild(cornerTextMesh);
+						iconSprite.AddChild(cornerTextMesh);
 						cornerTextMesh.DefaultColor = Color.white;
 						cornerTextMeshShadow1 = TextMeshBase.CreateNew("fonts/Arial 16");
-						np.AddChild(cornerTextMeshShadow1);
+						iconSprite.AddChild(cornerTextMeshShadow1);
 						cornerTextMeshShadow1.DefaultColor = Color.black;
 						cornerTextMeshShadow2 = TextMeshBase.CreateNew("fonts/Arial 16");
-						np.AddChild(cornerTextMeshShadow2);
+						iconSprite.AddChild(cornerTextMeshShadow2);
 						cornerTextMeshShadow2.DefaultColor = Color.black;
 					}
 					cornerTextMesh.Text = cornerText;
 					// The text is anchored to the top-right corner. The z values -0.0017, -0.0016
 					// and -0.0015 layer the white text in front of both shadows.
-					cornerTextMesh.transform.localPosition = new Vector3((float)np.Width - 1.0f / 30.0f - (float)cornerTextMesh.Width, (float)np.Height - (10.0f) * (1.0f / 100.0f) - (float)cornerTextMesh.Height, -0.0017f);
+					cornerTextMesh.transform.localPosition = new Vector3(iconSprite.Width - 1.0f / 30.0f - cornerTextMesh.Width, iconSprite.Height - (10.0f) * (1.0f / 100.0f) - cornerTextMesh.Height, -0.0017f);
 					cornerTextMeshShadow1.Text = cornerText;
-					cornerTextMeshShadow1.transform.localPosition = new Vector3((float)np.Width - 1.0f / 15.0f - (float)cornerTextMesh.Width, (float)np.Height - (10.0f) * (1.0f / 100.0f) - (float)cornerTextMesh.Height, -0.0016f);
+					cornerTextMeshShadow1.transform.localPosition = new Vector3(iconSprite.Width - 1.0f / 15.0f - cornerTextMesh.Width, iconSprite.Height - (10.0f) * (1.0f / 100.0f) - cornerTextMesh.Height, -0.0016f);
 					cornerTextMeshShadow2.Text = cornerText;
-					cornerTextMeshShadow2.transform.localPosition = new Vector3((float)np.Width - 1.0f / 30.0f - (float)cornerTextMesh.Width, (float)np.Height - 1.0f / 15.0f - (float)cornerTextMesh.Height, -0.0015f);
+					cornerTextMeshShadow2.transform.localPosition = new Vector3(iconSprite.Width - 1.0f / 30.0f - cornerTextMesh.Width, iconSprite.Height - 1.0f / 15.0f - cornerTextMesh.Height, -0.0015f);
 					cornerTextMesh.Visible = !verboseMode;
 					// Visibility is locked so the parent's visibility changes do not show the
 					// counter while in verbose mode.
@@ -214,7 +214,7 @@ public abstract class AppliedEffect
 		// Verbose mode is kept for later tooltip and corner-text updates, even when the sprite
 		// already exists.
 		verboseMode = _verbose;
-		if (np == null)
+		if (iconSprite == null)
 		{
 			CreateSprite(_verbose);
 		}
@@ -224,7 +224,7 @@ public abstract class AppliedEffect
 			cornerTextMeshShadow1.Visible = !verboseMode;
 			cornerTextMeshShadow2.Visible = !verboseMode;
 		}
-		return np;
+		return iconSprite;
 	}
 
 	/// <summary>
@@ -251,7 +251,6 @@ public abstract class AppliedEffect
 		}
 		if (cornerText != string.Empty)
 		{
-			string tempCornerText = cornerText;
 			TextMeshBase cornerTextMesh = TextMeshBase.CreateNew("fonts/Arial 16");
 			result.AddChild(cornerTextMesh);
 			cornerTextMesh.DefaultColor = Color.white;
@@ -290,16 +289,16 @@ public abstract class AppliedEffect
 
 	public virtual void ClearElements()
 	{
-		// Only the reference is dropped. The mesh is a child of np and is destroyed with it, and
+		// Only the reference is dropped. The mesh is a child of iconSprite and is destroyed with it, and
 		// it is made again on the next CornerText change. The shadow references are not cleared.
 		if (cornerTextMesh != null)
 		{
 			cornerTextMesh = null;
 		}
-		if (np != null)
+		if (iconSprite != null)
 		{
-			np.Destroy();
-			np = null;
+			iconSprite.Destroy();
+			iconSprite = null;
 		}
 		if (effectShortDescription != null)
 		{
@@ -325,15 +324,15 @@ public abstract class AppliedEffect
 	protected virtual void CreateSprite(bool _verbose)
 	{
 		float ratio = 2.0f / 3;
-		np = SpriteLoader.GetSpriteLoader().GetSpriteFromNumber(spriteNum, ratio, ratio);
-		np.name = ShortDescription;
+		iconSprite = SpriteLoader.GetSpriteLoader().GetSpriteFromNumber(spriteNum, ratio, ratio);
+		iconSprite.name = ShortDescription;
 		if (borderStyle > -1)
 		{
 			SpriteBase tempSprite = SpriteLoader.GetSpriteLoader().GetSpriteFromNumber(47104, ratio, ratio);
-			np.AddChild(tempSprite);
+			iconSprite.AddChild(tempSprite);
 			tempSprite.transform.localPosition = new Vector3(0, 0, 0.001f);
 			tempSprite = SpriteLoader.GetSpriteLoader().GetSpriteFromNumber(47104 | borderStyle, ratio, ratio);
-			np.AddChild(tempSprite);
+			iconSprite.AddChild(tempSprite);
 			tempSprite.transform.localPosition = new Vector3(0, 0, -0.001f);
 		}
 		string spriteName = "textures/EffectSheet";
@@ -341,12 +340,12 @@ public abstract class AppliedEffect
 		// the tooltip.
 		spriteButton = ButtonBase.CreateNew(ratio, ratio, spriteName, spriteName, spriteName, new Vector4(1, 1, 21, 21));
 		UpdateTooltipText(_verbose);
-		np.AddChild(spriteButton);
+		iconSprite.AddChild(spriteButton);
 		spriteButton.transform.localPosition = new Vector3(0, 0, 1);
 		if (cornerText != string.Empty)
 		{
 			// Clears and then reassigns the corner text. This gets past the same-value check so
-			// the corner meshes are built on the new np.
+			// the corner meshes are built on the new iconSprite.
 			string tempCornerText = cornerText;
 			cornerText = string.Empty;
 			CornerText = tempCornerText;

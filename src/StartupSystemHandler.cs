@@ -178,7 +178,7 @@ public class StartupSystemHandler : GameEventHandler
         }
         else
         {
-            float aspectRatio = (float)Screen.currentResolution.width / (float)Screen.currentResolution.height;
+            float aspectRatio = (float)Screen.currentResolution.width / Screen.currentResolution.height;
             float targetRatio = 4.0f / 3.0f;
             if (aspectRatio < targetRatio)
             {

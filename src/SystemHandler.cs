@@ -132,8 +132,8 @@ public class SystemHandler : GameEventHandler
 				EventManager.ShowCrashPanel("Unable to save data. Web Player has probably used its maximum allocated space.\n\n" + exc.ToString());
 			}		
 		}else{
-			float currentRatio = ((float)Screen.currentResolution.width/(float)Screen.currentResolution.height);
-			float targetRatio = 1.3333334f;
+			float currentRatio = ((float)Screen.currentResolution.width/Screen.currentResolution.height);
+			float targetRatio = 4.0f / 3.0f;
 			if(currentRatio < targetRatio){
 				Screen.SetResolution(800,600,true);
 			}else{

@@ -8,7 +8,6 @@ using System.Collections.Generic;
 /// </summary>
 public class TextManager {
 
-    private static Dictionary<string, int> nk;
     private static TextManager textManager;
     private Dictionary<string, string> textMap1;
     private Dictionary<string, string> textMap2;
@@ -207,7 +206,7 @@ public class TextManager {
     /// <param name="_font"></param>
     /// <returns></returns>
     public List<string> GetWrappedStrings ( string _text, float _maxWidth, Font _font ) {
-        // A negative width is clamped to 0.1 so every word still gets split into the pieces above.
+        // A negative width is clamped to 0.1 so every word longer than one letter is still split below.
         if ( _maxWidth < 0 ) {
             _maxWidth = 0.1f;
         }
