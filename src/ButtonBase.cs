@@ -16,7 +16,7 @@ public enum EnemyPanelInteractionType { None, Item }
 public class ButtonBase : DDGameObject
 {
 	#region Data vars
-	protected float nn;
+	protected float buttonWidth;
 	protected ButtonAttach buttonAttachment;
 	protected string tooltip = string.Empty;
 	protected InfoPanelBase windowTooltip;
@@ -47,7 +47,7 @@ public class ButtonBase : DDGameObject
 	public static ButtonBase CreateNew(float _width, float _height, string _normalTexture, string _mouseOverTexture, string _clickedTexture, Vector4 _textureRect)
 	{
 		ButtonBase button = new GameObject("Button").AddComponent<ButtonBase>();
-		button.nn = _width;
+		button.buttonWidth = _width;
 		button.height = _height;
 		button.normalSprite = SpriteLoader.GetSpriteLoader().CreateSprite(_normalTexture, _textureRect, _width, _height);
 		button.mouseOverSprite = SpriteLoader.GetSpriteLoader().CreateSprite(_mouseOverTexture, _textureRect, _width, _height);
@@ -67,7 +67,7 @@ public class ButtonBase : DDGameObject
 	/// </summary>
 	protected void AttachCollider()
 	{
-		gameObject.AddComponent<BoxCollider>().size = new Vector3(nn, height, 0);
+		gameObject.AddComponent<BoxCollider>().size = new Vector3(buttonWidth, height, 0);
 		buttonAttachment = gameObject.AddComponent<ButtonAttach>();
 		buttonAttachment.Button = this;
 	}
@@ -140,8 +140,8 @@ public class ButtonBase : DDGameObject
 
 	public override float Width
 	{
-		get { return nn; }
-		set { nn = value; }
+		get { return buttonWidth; }
+		set { buttonWidth = value; }
 	}
 
 	/// <summary>

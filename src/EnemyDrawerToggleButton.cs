@@ -47,8 +47,8 @@ public class EnemyDrawerToggleButton : ToggleButton {
 			}
 			overlayIcon = value;
 			AddChild( overlayIcon );
-			// Centres the icon using nn and height, and puts it in front at z -0.1.
-			overlayIcon.gameObject.transform.localPosition = new Vector3( ( nn - overlayIcon.Width ) / 2.0f, ( height - overlayIcon.Height ) / 2.0f, -0.1f );
+			// Centres the icon using buttonWidth and height, and puts it in front at z -0.1.
+			overlayIcon.gameObject.transform.localPosition = new Vector3( ( buttonWidth - overlayIcon.Width ) / 2.0f, ( height - overlayIcon.Height ) / 2.0f, -0.1f );
 		} 
 	}
 	
@@ -105,8 +105,8 @@ public class EnemyDrawerToggleButton : ToggleButton {
 	#region Creation
 	
 	public static EnemyDrawerToggleButton CreateNew( int _variant = -1, bool _inDrawer = true ) {
-		GameObject obj = new GameObject( "EnemyDrawerToggleButton" );
-		EnemyDrawerToggleButton drawerButton = ( EnemyDrawerToggleButton ) obj.AddComponent( typeof( EnemyDrawerToggleButton ) );
+		GameObject buttonObject = new GameObject( "EnemyDrawerToggleButton" );
+		EnemyDrawerToggleButton drawerButton = ( EnemyDrawerToggleButton ) buttonObject.AddComponent( typeof( EnemyDrawerToggleButton ) );
 		int imageset = 79872;
 		
 		//randomly assign a variant of background
@@ -238,9 +238,6 @@ public class EnemyDrawerToggleButton : ToggleButton {
 		}
 	}
 	
-	public override void SetGlow(bool _glow) {
-		base.SetGlow(_glow);
-	}
 	#endregion
 
 	#region interaction type display

@@ -23,8 +23,8 @@ public class FirstStrikeGlyph : GlyphItem
 		
 		// Casting is blocked while a first strike from an earlier cast is still active, so it
 		// never stacks.
-		GameEventHandler effect = EventManager.GetHandlerByType(typeof(OnceOffFirstStrikeHandler));
-		if (effect != null) returnValue = false;
+		GameEventHandler firstStrikeHandler = EventManager.GetHandlerByType(typeof(OnceOffFirstStrikeHandler));
+		if (firstStrikeHandler != null) returnValue = false;
 		
 		return returnValue;
 	}

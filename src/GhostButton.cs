@@ -9,16 +9,16 @@ public class GhostButton : ButtonBase
 	public static GhostButton CreateNew( Mesh _collisionMesh )
 	{
 		// The prefab must carry GhostButton, ButtonAttach and MeshCollider components.
-		GameObject obj = (GameObject) GameObject.Instantiate( SingletonBehaviour<ResourcePreloader>.instance.GhostButtonPrefab );
-		GhostButton button = obj.GetComponent<GhostButton>();
-		ButtonAttach buttonAttach = obj.GetComponent<ButtonAttach>();
-		MeshCollider meshCollider = obj.GetComponent<MeshCollider>();
+		GameObject buttonObject = (GameObject) GameObject.Instantiate( SingletonBehaviour<ResourcePreloader>.instance.GhostButtonPrefab );
+		GhostButton button = buttonObject.GetComponent<GhostButton>();
+		ButtonAttach buttonAttach = buttonObject.GetComponent<ButtonAttach>();
+		MeshCollider meshCollider = buttonObject.GetComponent<MeshCollider>();
 		meshCollider.sharedMesh = _collisionMesh;
 		buttonAttach.Button = button;
 		button.PlaySounds = false;
 		
 		// The size is taken from the mesh bounds.
-		button.nn = _collisionMesh.bounds.size.x;
+		button.buttonWidth = _collisionMesh.bounds.size.x;
 		button.height = _collisionMesh.bounds.size.y;
 		return button;
 	}
@@ -46,7 +46,7 @@ public class GhostButton : ButtonBase
 		ghostButton.name = "GhostButton";
 		
 		// Sets the size to the requested values instead of the ones derived from the mesh.
-		ghostButton.nn = _width;
+		ghostButton.buttonWidth = _width;
 		ghostButton.height = _height;
 		
 		return ghostButton;

@@ -11,7 +11,7 @@ public class PaperTextButton : ButtonBase
 	public static PaperTextButton CreateNew(float _width, float _height, string _text, int _style)
 	{
 		PaperTextButton button = new GameObject("PaperTextButton").AddComponent<PaperTextButton>();
-		button.nn = _width;
+		button.buttonWidth = _width;
 		button.height = _height;
 		button.style = _style;
 		button.label = TextMeshBase.CreateNew("fonts/Arial 20");

@@ -47,8 +47,8 @@ public class ProbabilityChooser : Chooser
                 // Type entries produce a new instance through their first constructor, called with
                 // no arguments.
                 System.Type t = (System.Type)choices[idx];
-                ConstructorInfo[] inf = t.GetConstructors();
-                retval = inf[0].Invoke(new object[] { });
+                ConstructorInfo[] constructors = t.GetConstructors();
+                retval = constructors[0].Invoke(new object[] { });
             }
             else
             {

@@ -99,13 +99,13 @@ public class TerrainChangeHandler : GameEventHandler
         GridLevel grid = GameManager.gridManager.CurrentGrid;
         GridPos enemyPos = new GridPos(_event.enemy.GridPosX, _event.enemy.GridPosY);
 
-        int num = _event.enemy.SpriteNum & 1023;
+        int spriteIndex = _event.enemy.SpriteNum & 1023;
         int type = _event.enemy.SpriteNum & ~1023;
         EventManager.AddEvent(new WallAddEvent(grid, enemyPos));
         if(type == 80 << 6) {
-            grid.terrain[_event.enemy.GridPosX, _event.enemy.GridPosY].PetrifiedSpriteNumber = (33 << 10) | num;
+            grid.terrain[_event.enemy.GridPosX, _event.enemy.GridPosY].PetrifiedSpriteNumber = (33 << 10) | spriteIndex;
         } else if(type == 128 << 6) {
-            grid.terrain[_event.enemy.GridPosX, _event.enemy.GridPosY].PetrifiedSpriteNumber = (34 << 10) | num;
+            grid.terrain[_event.enemy.GridPosX, _event.enemy.GridPosY].PetrifiedSpriteNumber = (34 << 10) | spriteIndex;
         } else {
             grid.terrain[_event.enemy.GridPosX, _event.enemy.GridPosY].PetrifiedSpriteNumber = (34 << 10) | UnityEngine.Random.Range(0, 3) + 9;
         }
