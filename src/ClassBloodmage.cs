@@ -49,9 +49,6 @@ public class ClassBloodmage : PlayerClass
         _player.ManaPotionPower = 20;
     }
 
-    /// <summary>
-    /// No damage bonus override here, so the base PlayerClass calculation applies.
-    /// </summary>
     public override void SetupHandlers(PlayerObject _player)
     {
         EventManager.AddHandler(new ClassBloodmageHandler());

@@ -43,10 +43,9 @@ public class ClassGoatMan : PlayerClass {
         _player.Effects.AddEffect(typeof(GoatManHerbivoreEffect));
 
         //goatman rations
-        InventoryItem item = new RationItem();
         // The ration goes through the event queue rather than straight into the inventory, so it
         // arrives when the event is processed.
-        EventManager.AddEvent(new InventoryAddItemEvent(_player, item));
+        EventManager.AddEvent(new InventoryAddItemEvent(_player, new RationItem()));
     }
 
 	public override void SetupHandlers(PlayerObject _player) {

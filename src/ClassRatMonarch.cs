@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class ClassRatMonarch : PlayerClass {
     /// <summary>
-    /// Rat Monarch race. Its race text gets 80 in its placeholder where the other races get 100.
+    /// Rat Monarch race. Its race text gets 80 in its placeholder; the other races get 100, the Vampire 120.
     /// </summary>
     public ClassRatMonarch()
 		: base(TextManager.getTextManager().GetText("ClassName_RatMonarch"), TextManager.getTextManager().GetText("ClassDesc_RatMonarch"), TextManager.getTextManager().GetText("ClassDesc2_RatMonarch"), "textures/HeroBase", 15) {
@@ -16,7 +16,7 @@ public class ClassRatMonarch : PlayerClass {
         classTraits.Add(typeof(RatLoyaltyEffect));
         classTraits.Add(typeof(RatAusterityEffect));
 
-		// Unlike the other races, this one has a female name list too.
+		// Like the Vampire, and unlike the other races, this one has a female name list too.
 		firstNameListKeyMale = "ratMonarchNameList";
 		firstNameListKeyFemale = "ratMonarchFemNameList";
 		

@@ -32,8 +32,7 @@ public class ClassTransmuter : PlayerClass
 		_player.Inventory.AddSlot(new InventorySlot(_player.Inventory, InventoryItemType.Glyph));
 		// The Reveal glyph goes straight into the inventory through AddFreeItem, not through an
 		// add-item event.
-		GlyphItem item = new RevealGlyph();
-		_player.Inventory.AddFreeItem(item);
+		_player.Inventory.AddFreeItem(new RevealGlyph());
 		// Records which starting glyph type this class gives outside the floor.
 		nonFloorGlyph = typeof(RevealGlyph);
 		// These effects match the classTraits listed in the constructor. Keep the two lists in

@@ -8,7 +8,7 @@ public class ClassTutorialFighter : PlayerClass
 	{
 		portraitName = "Guard";
 
-		// Sets an explicit sprite number. Only the Vampire class among the others does this.
+		// Sets an explicit sprite number, as the races do.
 		spriteNumber = 22536;
 		// Keeps this class out of the codex.
 		showCodex = false;

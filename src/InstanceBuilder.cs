@@ -88,8 +88,7 @@ public static class InstanceBuilder
                 constructorCache.Add(constructorHash, itemConstructor);
             }
 
-            object newObject = itemConstructor.Invoke(_params);
-            return newObject;
+            return itemConstructor.Invoke(_params);
         }
         catch (System.Exception error)
         {
@@ -139,9 +138,7 @@ public static class InstanceBuilder
             }
 
             // A parameterless constructor is invoked with an empty argument array.
-            object[] noParams = new object[0];
-            object newObject = itemConstructor.Invoke(noParams);
-            return newObject;
+            return itemConstructor.Invoke(new object[0]);
         }
         catch (System.Exception error)
         {

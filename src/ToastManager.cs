@@ -153,7 +153,6 @@ public class ToastComparer : IComparer<ToastPanelBase> {
         if ( !( y is ToastPanelBase ) )
             throw new ArgumentException ( "Object is not of type ToastPanelBase." );
         // Toasts are ordered ascending by SortingBais, so the lowest value is shown first.
-        int result = x.SortingBais - y.SortingBais;
-        return result;
+        return x.SortingBais - y.SortingBais;
     }
 }
