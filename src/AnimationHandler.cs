@@ -5,8 +5,8 @@ using System.Collections.Generic;
 
 /// <summary>
 /// Dispatches many animation event types to per-type ProcessGameEvent overloads; each handler
-/// builds its particles, sprites, trails or text and schedules them with the event's delay. The
-/// base constructor argument is passed through unchanged.
+/// builds its particles, sprites, trails or text and schedules them with the event's delay. It
+/// registers with priority 1.
 /// </summary>
 public class AnimationHandler : GameEventHandler
 {
@@ -21,7 +21,7 @@ public class AnimationHandler : GameEventHandler
 	/// </summary>
 	private bool resetExpected = false;
 	/// <summary>
-	/// Cleared by the "Reset" frame state, but none of the handlers shown here ever sets it.
+	/// Cleared by the "Reset" frame state, but nothing ever sets it.
 	/// </summary>
 	private bool previousStatUpdateThisFrame = false;
 	/// <summary>
@@ -130,7 +130,7 @@ public class AnimationHandler : GameEventHandler
 	/// </summary>
 	protected bool corrodedThisFrame = false;
 	/// <summary>
-	/// Cleared by the "LevelUp" frame state, but it is never set in the code shown here.
+	/// Cleared by the "LevelUp" frame state, but nothing ever sets it.
 	/// </summary>
 	protected bool leveledThisFrame = false;
 
@@ -219,9 +219,9 @@ public class AnimationHandler : GameEventHandler
 
 		// Used as a budget, not a count. Each gib spends 4x its size, so with sizes of 0.1 to 0.4
 		// this gives about 22 to 88 gibs.
-		float gibSpeed = 35;
+		float gibBudget = 35;
 
-		for( float i = 0; i < gibSpeed; )
+		for( float i = 0; i < gibBudget; )
 		{
 			Quaternion gibRotation = Quaternion.AngleAxis( UnityEngine.Random.Range( 0f, 360f ), new Vector3( 0, 0, 1 ) );
 			float ObjectSize = UnityEngine.Random.Range(0.1f, 0.4f);
@@ -286,8 +286,8 @@ public class AnimationHandler : GameEventHandler
 
 		// The grid origin is added because the position is set in world space while the event
 		// gives grid coordinates.
-		particles.transform.localPosition = new Vector3( _event.position.x + 0.5f, (float)_event.position.y, -3 ) + GameManager.gridManager.CurrentGrid.transform.position;
-		particles2.transform.localPosition = new Vector3( _event.position.x + 0.5f, (float)_event.position.y, -3 ) + GameManager.gridManager.CurrentGrid.transform.position;
+		particles.transform.localPosition = new Vector3( _event.position.x + 0.5f, _event.position.y, -3 ) + GameManager.gridManager.CurrentGrid.transform.position;
+		particles2.transform.localPosition = new Vector3( _event.position.x + 0.5f, _event.position.y, -3 ) + GameManager.gridManager.CurrentGrid.transform.position;
 		particles.Play();
 		particles2.Play();
 	}
@@ -343,7 +343,7 @@ public class AnimationHandler : GameEventHandler
 		
 		// Enemies flagged NoLastHit, and plants, scatter gore in all directions instead of along
 		// the direction of the hit.
-		bool corrosive = _event.enemy.NoLastHit;
+		bool noLastHit = _event.enemy.NoLastHit;
 		bool acidic = _event.enemy.Effects.CheckEffect( typeof( CorrosiveEffect ) );
 		bool bloodless = _event.enemy.Effects.CheckEffect( typeof( BloodlessEffect ) );
 		bool planty = _event.enemy.GetType().IsSubclassOf( typeof(PlantBase) );
@@ -351,16 +351,16 @@ public class AnimationHandler : GameEventHandler
 		
 		// The budget is the square root of the damage fraction, capped at 20. A damage fraction of
 		// 4 gives a budget of 2, which is about 2 to 5 gibs.
-		float gibSpeed = Mathf.Min(20f, Mathf.Sqrt(_event.damageFraction));
+		float gibBudget = Mathf.Min(20f, Mathf.Sqrt(_event.damageFraction));
 
 		
 		
-		for( float i = 0; i < gibSpeed; )
+		for( float i = 0; i < gibBudget; )
 		{
 
 			Quaternion gibRotation;
 			
-			if( corrosive || planty )
+			if( noLastHit || planty )
 			{
 				gibRotation = Quaternion.AngleAxis( UnityEngine.Random.Range( 0f, 360f ), new Vector3( 0, 0, 1 ) );
 			}
@@ -621,12 +621,12 @@ public class AnimationHandler : GameEventHandler
 	public virtual void ProcessGameEvent( AnimBossKillEvent _event )
 	{
 
-		AnimParticles columnParticleParticles = AnimParticles.CreateNew( "textures/particles/columnParticle", 1.0f, 1.0f, 0, 2, 2, 0.3f, 100, 100, new Color[]{ Color.white, new Color(1,1,1,0.5f), new Color(1,1,1,0.5f), new Color(1,1,1,0.2f), new Color(1,1,1,0) }, false, new Vector3( 0, 10, 0 ), Vector3.zero, new Vector3( 0, 20, 0 ), Vector3.zero, false, ParticleShaderEnum.additive_soft, false, 2.5f );
-		columnParticleParticles.transform.position = new Vector3( _event.position.x + 0.5f, _event.position.y + 0.5f, -3 ) + GameManager.gridManager.CurrentGrid.transform.position;
-		columnParticleParticles.Play( _event.delay + 1f, false );
+		AnimParticles columnParticles = AnimParticles.CreateNew( "textures/particles/columnParticle", 1.0f, 1.0f, 0, 2, 2, 0.3f, 100, 100, new Color[]{ Color.white, new Color(1,1,1,0.5f), new Color(1,1,1,0.5f), new Color(1,1,1,0.2f), new Color(1,1,1,0) }, false, new Vector3( 0, 10, 0 ), Vector3.zero, new Vector3( 0, 20, 0 ), Vector3.zero, false, ParticleShaderEnum.additive_soft, false, 2.5f );
+		columnParticles.transform.position = new Vector3( _event.position.x + 0.5f, _event.position.y + 0.5f, -3 ) + GameManager.gridManager.CurrentGrid.transform.position;
+		columnParticles.Play( _event.delay + 1f, false );
 		if( appendNames )
 		{
-			columnParticleParticles.name += " | AnimBossKillEvent";
+			columnParticles.name += " | AnimBossKillEvent";
 		}
 		
 		AnimParticles bossparticles = AnimParticles.CreateNew("textures/particles/whiteparticle", 0.2f, 0.2f, 0f, 0.9f, 1.5f, 0.5f, 200, 200, new Color[] {Color.white, Color.yellow, Color.white, Color.yellow, new Color(1, 1, 1, 0)}, false, new Vector3( 0, 0, 0), new Vector3(1, 1, 0), Vector3.zero, new Vector3(5, 10, 0), true, ParticleShaderEnum.additive, false, 3.5f );
@@ -664,7 +664,7 @@ public class AnimationHandler : GameEventHandler
 			// The level is centred in a 20-row area, so this measures from the row above the
 			// trophy to the top of that area. For example, with yBlocks = 10 and position.y = 3,
 			// the result is 5 + 10 - 3 - 2 = 10.
-			float highlightHeight = (int)Mathf.CeilToInt( ( 20 - _event.level.yBlocks) / 2.0f) + _event.level.yBlocks - _event.position.y - 2;
+			float highlightHeight = Mathf.CeilToInt( ( 20 - _event.level.yBlocks) / 2.0f) + _event.level.yBlocks - _event.position.y - 2;
 
 			SpriteBase highlight = SpriteLoader.GetSpriteLoader().CreateBlankSprite( 0.6f, highlightHeight, false );
 			highlight.SetColor( new Color( 1.0f, 0.92f,  0.016f, 0.2f ), 0 );
@@ -815,12 +815,12 @@ public class AnimationHandler : GameEventHandler
 		// applied turn is about 1/57 of the event angle.
 		animcolouruptext.transform.RotateAround(Vector3.forward, (Mathf.PI*_event.angle)/180);
 
-		TextMeshBase txOne = TextMeshBase.CreateNew("fonts/Arial 32");
-		txOne.Text = _event.text; 
-		animuptext.AddChild(txOne);
+		TextMeshBase fadeText = TextMeshBase.CreateNew("fonts/Arial 32");
+		fadeText.Text = _event.text; 
+		animuptext.AddChild(fadeText);
 
 		// Shifts by half the text size so that the given position lands at the text's centre.
-		animcolouruptext.transform.position = new Vector3( _event.position.x - txOne.Width / 2, _event.position.y + txOne.Height / 2, _event.position.z);
+		animcolouruptext.transform.position = new Vector3( _event.position.x - fadeText.Width / 2, _event.position.y + fadeText.Height / 2, _event.position.z);
 
 		animcolouruptext.Play(_event.delay, true);
 	}
@@ -1295,8 +1295,7 @@ public class AnimationHandler : GameEventHandler
 			healParticles.name += " | AnimHealEvent";
 		}
 
-		// The staggered spawn gives 13 hearts; float accumulation can add a 14th. Each heart
-		// starts 0.02 s after the previous one.
+		// The staggered spawn gives 13 hearts. Each heart starts 0.02 s after the previous one.
 		for( float f = 0; f < 0.25f; f += 0.02f )
 		{
 			float randomX = (UnityEngine.Random.Range(0f, 1f) - 0.5f) * 2;
@@ -1350,7 +1349,7 @@ public class AnimationHandler : GameEventHandler
 				particleFade = 1;
 			}
 
-			Color[] healingParticleColours = {
+			Color[] dodgeColours = {
 				new Color(wordFade, wordFade, 1-(f*3), particleFade),
 				new Color(wordFade, wordFade, 1-(f*3), particleFade),
 				new Color(wordFade, wordFade, 1-(f*3), particleFade),
@@ -1358,7 +1357,7 @@ public class AnimationHandler : GameEventHandler
 				new Color(wordFade, wordFade, 1-(f*3), 0) };
 			AnimParticles dodgingParticles = AnimParticles.CreateNewOneShot(
 					"textures/particles/stickman1", 
-					1.5f, 1.5f, 0, 0.45f-f, 0.45f-f, 0f, 1, healingParticleColours, false, 
+					1.5f, 1.5f, 0, 0.45f-f, 0.45f-f, 0f, 1, dodgeColours, false, 
 					new Vector3(4.5f, 0, -0.1f), 
 					new Vector3(0, 0, 0), 
 					new Vector3(0, 0, 0), 
@@ -1398,7 +1397,7 @@ public class AnimationHandler : GameEventHandler
 				particleFade = 1;
 			}
 
-			Color[] healingParticleColours = {
+			Color[] retreatColours = {
 				new Color(colourFade, colourFade, wordFade, particleFade),
 				new Color(colourFade, colourFade, wordFade, particleFade),
 				new Color(colourFade, colourFade, wordFade, particleFade),
@@ -1408,7 +1407,7 @@ public class AnimationHandler : GameEventHandler
 			AnimParticles retreatParticles = AnimParticles.CreateNewOneShot(
 					"textures/particles/stickman1", 
 					1.5f, 1.5f, 0, 
-					0.45f-f, 0.45f-f, 0f, 1, healingParticleColours, false, 
+					0.45f-f, 0.45f-f, 0f, 1, retreatColours, false, 
 					new Vector3(2.25f * (_event.toPosition.x - _event.fromPosition.x), 2.25f * (_event.toPosition.y - _event.fromPosition.y), -0.1f), 
 					new Vector3(0, 0, 0), 
 					new Vector3(0, 0, 0), 
@@ -1628,26 +1627,26 @@ public class AnimationHandler : GameEventHandler
 			new Color(1, 1, 0, 0.7f),
 			new Color(1, 1, 0, 0.8f) };
 		
-		float particleSize = 0.3f;
-		float offset = 3;
-		float particleLifeTime = 1;
+		float particleLifeTime = 0.3f;
+		float inwardSpeed = 3;
+		float particleSize = 1;
 		
 		AnimParticles dprotectUpParticles = AnimParticles.CreateNewOneShot(
 				"textures/particles/protection", 
-				particleLifeTime, particleLifeTime, 
-				0, 
 				particleSize, particleSize, 
+				0, 
+				particleLifeTime, particleLifeTime, 
 				0, 
 				1, colours,
 				false, 
-				new Vector3( offset, 0, 0), 
+				new Vector3( inwardSpeed, 0, 0), 
 				new Vector3(0, 0, 0), 
 				new Vector3(0, 0, 0), 
 				new Vector3(0, 0, 0), 
 				true, ParticleShaderEnum.additive, true);
 
 		// Each emitter starts one cell out and moves inward at 3 units per second for its
-		// one-second life.
+		// 0.3-second life.
 		dprotectUpParticles.transform.position = new Vector3( _event.position.x - 0.5f, _event.position.y + 0.5f, -3 ) + GameManager.gridManager.CurrentGrid.transform.position;
 		dprotectUpParticles.Play( _event.delay, false );
 
@@ -1658,13 +1657,13 @@ public class AnimationHandler : GameEventHandler
 
 		dprotectUpParticles = AnimParticles.CreateNewOneShot(
 				"textures/particles/protection", 
-				particleLifeTime, particleLifeTime, 
-				0, 
 				particleSize, particleSize, 
+				0, 
+				particleLifeTime, particleLifeTime, 
 				0, 
 				1, colours,
 				false, 
-				new Vector3( -offset, 0, 0), 
+				new Vector3( -inwardSpeed, 0, 0), 
 				new Vector3(0, 0, 0), 
 				new Vector3(0, 0, 0), 
 				new Vector3(0, 0, 0), 
@@ -1680,13 +1679,13 @@ public class AnimationHandler : GameEventHandler
 
 		dprotectUpParticles = AnimParticles.CreateNewOneShot(
 				"textures/particles/protection", 
-				particleLifeTime, particleLifeTime, 
-				0, 
 				particleSize, particleSize, 
+				0, 
+				particleLifeTime, particleLifeTime, 
 				0, 
 				1, colours,
 				false, 
-				new Vector3( 0, offset, 0), 
+				new Vector3( 0, inwardSpeed, 0), 
 				new Vector3(0, 0, 0), 
 				new Vector3(0, 0, 0), 
 				new Vector3(0, 0, 0), 
@@ -1702,13 +1701,13 @@ public class AnimationHandler : GameEventHandler
 
 		dprotectUpParticles = AnimParticles.CreateNewOneShot(
 				"textures/particles/protection", 
-				particleLifeTime, particleLifeTime, 
-				0, 
 				particleSize, particleSize, 
+				0, 
+				particleLifeTime, particleLifeTime, 
 				0, 
 				1, colours,
 				false, 
-				new Vector3( 0, -offset, 0), 
+				new Vector3( 0, -inwardSpeed, 0), 
 				new Vector3(0, 0, 0), 
 				new Vector3(0, 0, 0), 
 				new Vector3(0, 0, 0), 
@@ -1725,9 +1724,9 @@ public class AnimationHandler : GameEventHandler
 		AnimParticles protectUp = AnimParticles.CreateNewOneShot("textures/particles/whiteparticle", 0.2f, 0.2f, 0f, 0.3f, 0.6f, 0f, 25, new Color[] {Color.red, Color.green, Color.blue, Color.white, Color.white}, false, new Vector3( 0, 0, 0), new Vector3(1.5f, 1.5f, 0), new Vector3(0, 0, 0), new Vector3(5, 10, 0), true, ParticleShaderEnum.additive, true);
 		
 		protectUp.transform.position = new Vector3( _event.position.x + 0.5f, _event.position.y + 0.5f, -3 ) + GameManager.gridManager.CurrentGrid.transform.position;
-		// This is played after particleSize (0.3 s), about when the converging shields reach the
+		// This is played after particleLifeTime (0.3 s), about when the converging shields reach the
 		// centre.
-		protectUp.Play( _event.delay + particleSize, false );
+		protectUp.Play( _event.delay + particleLifeTime, false );
 
 		if( appendNames )
 		{
@@ -1754,7 +1753,7 @@ public class AnimationHandler : GameEventHandler
 				true, ParticleShaderEnum.additive, true);
 		
 		dprotectUpParticles.transform.position = new Vector3( _event.position.x + 0.5f, _event.position.y + 0.5f, -3 ) + GameManager.gridManager.CurrentGrid.transform.position;
-		dprotectUpParticles.Play( _event.delay + particleSize, false );
+		dprotectUpParticles.Play( _event.delay + particleLifeTime, false );
 
 		if( appendNames )
 		{
@@ -1767,16 +1766,7 @@ public class AnimationHandler : GameEventHandler
 	/// </summary>
 	public virtual void ProcessGameEvent( AnimDeathProtectTriggerEvent _event )
 	{
-		Color[] colours = {
-			new Color(1, 1, 0, 0.4f),
-			new Color(1, 1, 0, 0.5f),
-			new Color(1, 1, 0, 0.6f),
-			new Color(1, 1, 0, 0.7f),
-			new Color(1, 1, 0, 0.8f) };
-		
-		float particleSize = 0.45f;
-		float offset = 2.5f;
-		float particleLifeTime = 1;
+		float outwardSpeed = 2.5f;
 		
 		AnimParticles dprotectUpParticles = AnimParticles.CreateNewOneShot(
 				"textures/particles/protection_half1", 
@@ -1790,7 +1780,7 @@ public class AnimationHandler : GameEventHandler
 					new Color(1, 1, 0, 0.3f), 
 					new Color(1, 1, 0, 0)}, 
 				false, 
-				new Vector3( -offset, 0, 0), 
+				new Vector3( -outwardSpeed, 0, 0), 
 				new Vector3(0, 0, 0), 
 				new Vector3(0, 0, 0), 
 				new Vector3(0, 0, 0), 
@@ -1816,7 +1806,7 @@ public class AnimationHandler : GameEventHandler
 					new Color(1, 1, 0, 0.3f), 
 					new Color(1, 1, 0, 0)}, 
 				false, 
-				new Vector3( offset, 0, 0), 
+				new Vector3( outwardSpeed, 0, 0), 
 				new Vector3(0, 0, 0), 
 				new Vector3(0, 0, 0), 
 				new Vector3(0, 0, 0), 
