@@ -2169,8 +2169,8 @@ public class AnimationHandler : GameEventHandler
 				new Vector3( 0, 0, 0 ), new Vector3(0.25f, 0.25f, 0), 
 				false, true, 0, 100, ParticleShaderEnum.additive, false, 2.5f );
 		
-		float r = UnityEngine.Random.Range(0.1f, 0.9f);
-		float s = UnityEngine.Random.Range(0.1f, 0.9f);
+		float offsetX = UnityEngine.Random.Range(0.1f, 0.9f);
+		float offsetY = UnityEngine.Random.Range(0.1f, 0.9f);
 
 		// The impact flames are children of the grid, so their positions below are grid-local.
 		GameManager.gridManager.CurrentGrid.AddChild( impactFlames1 );
@@ -2178,15 +2178,15 @@ public class AnimationHandler : GameEventHandler
 		GameManager.gridManager.CurrentGrid.AddChild( impactFlames3 );
 		GameManager.gridManager.CurrentGrid.AddChild( impactFlames4 );
 
-		impactFlames1.transform.localPosition = new Vector3( _event.position.x + r, _event.position.y + s, -3);
-		impactFlames2.transform.localPosition = new Vector3( _event.position.x + r, _event.position.y + s, -3 );
+		impactFlames1.transform.localPosition = new Vector3( _event.position.x + offsetX, _event.position.y + offsetY, -3);
+		impactFlames2.transform.localPosition = new Vector3( _event.position.x + offsetX, _event.position.y + offsetY, -3 );
 
 		// The second pair gets new random points, so the lingering flames appear in two places in
 		// the cell.
-		r = UnityEngine.Random.Range(0.1f, 0.9f);
-		s = UnityEngine.Random.Range(0.1f, 0.9f);
-		impactFlames3.transform.localPosition = new Vector3( _event.position.x + r, _event.position.y + s, -3 );
-		impactFlames4.transform.localPosition = new Vector3( _event.position.x + r, _event.position.y + s, -3 );
+		offsetX = UnityEngine.Random.Range(0.1f, 0.9f);
+		offsetY = UnityEngine.Random.Range(0.1f, 0.9f);
+		impactFlames3.transform.localPosition = new Vector3( _event.position.x + offsetX, _event.position.y + offsetY, -3 );
+		impactFlames4.transform.localPosition = new Vector3( _event.position.x + offsetX, _event.position.y + offsetY, -3 );
 
 		impactFlames1.Play( _event.delay + 0.2f, false );
 		impactFlames2.Play( _event.delay + 0.2f, false );
@@ -2446,12 +2446,11 @@ public class AnimationHandler : GameEventHandler
 	}
 
 	/// <summary>
-	/// White, cyan and blue shards converge from three sides. The debrisBrown value is not used.
+	/// White, cyan and blue shards converge from three sides.
 	/// </summary>
 	public virtual void ProcessGameEvent( AnimFreezeEvent _event )
 	{
-		Color debrisBrown = new Color(0.35f, 0.247f, 0.01f);
-		Color[] debrisBrownColours = { Color.white, Color.white, Color.white, Color.white, Color.white };
+		Color[] debrisWhiteColours = { Color.white, Color.white, Color.white, Color.white, Color.white };
 		Color[] debrisCyanColours = { Color.cyan, Color.cyan, Color.cyan, Color.cyan, Color.cyan };
 		Color[] debrisBlueColours = { Color.blue, Color.blue, Color.blue, Color.blue, Color.blue };
 		
@@ -2460,7 +2459,7 @@ public class AnimationHandler : GameEventHandler
 				0.5f, 1f, -0.8f, 
 				2f, 2f, 0.5f, 
 				15, 
-				debrisBrownColours, 
+				debrisWhiteColours, 
 				true, 
 				new Vector3( 1.2f, 0, 0 ), new Vector3(0, 0, 0), 
 				new Vector3( -0.5f, 0, 0 ), new Vector3(0, 0, 0), 
@@ -2654,29 +2653,29 @@ public class AnimationHandler : GameEventHandler
 	public virtual void ProcessGameEvent( AnimBloodPowerOnEvent _event )
 	{
 		Color redColour = Color.red;
-		Color bluejColour = Color.blue;
-		Color[] hphColours = { redColour, redColour, bluejColour, bluejColour, bluejColour };
+		Color blueColour = Color.blue;
+		Color[] bloodPowerColours = { redColour, redColour, blueColour, blueColour, blueColour };
 
 		Vector3 velocity = new Vector3(0, -6, 0);
-		AnimParticles healthPower1= AnimParticles.CreateNew( "textures/particles/bubbleparticlefilled", 0.3f, 0.4f, 0.2f, 0.3f, 0.3f, 0.4f, 40, 40,  hphColours, true, velocity, Vector3.zero, Vector3.zero, Vector3.zero, true, ParticleShaderEnum.multiply_double, false, 0.2f );
+		AnimParticles healthPower1= AnimParticles.CreateNew( "textures/particles/bubbleparticlefilled", 0.3f, 0.4f, 0.2f, 0.3f, 0.3f, 0.4f, 40, 40,  bloodPowerColours, true, velocity, Vector3.zero, Vector3.zero, Vector3.zero, true, ParticleShaderEnum.multiply_double, false, 0.2f );
 
 		healthPower1.transform.position = new Vector3(_event.position.x + 0.5f, _event.position.y + 0.5f + 2, -3) + GameManager.gridManager.CurrentGrid.transform.position;
 		healthPower1.Play( _event.delay + 0.00f, false );
 
 		velocity = new Vector3(0, 6, 0);
-		AnimParticles healthPower2= AnimParticles.CreateNew( "textures/particles/bubbleparticlefilled", 0.3f, 0.4f, 0.2f, 0.3f, 0.3f, 0.4f, 40, 40,  hphColours, true, velocity, Vector3.zero, Vector3.zero, Vector3.zero, true, ParticleShaderEnum.multiply_double, false, 0.2f );
+		AnimParticles healthPower2= AnimParticles.CreateNew( "textures/particles/bubbleparticlefilled", 0.3f, 0.4f, 0.2f, 0.3f, 0.3f, 0.4f, 40, 40,  bloodPowerColours, true, velocity, Vector3.zero, Vector3.zero, Vector3.zero, true, ParticleShaderEnum.multiply_double, false, 0.2f );
 		
 		healthPower2.transform.position = new Vector3(_event.position.x + 0.5f, _event.position.y + 0.5f - 2, -3) + GameManager.gridManager.CurrentGrid.transform.position;
 		healthPower2.Play( _event.delay + 0.00f, false );
 
 		velocity = new Vector3(-6, 0, 0);
-		AnimParticles healthPower3= AnimParticles.CreateNew( "textures/particles/bubbleparticlefilled", 0.3f, 0.4f, 0.2f, 0.3f, 0.3f, 0.4f, 40, 40,  hphColours, true, velocity, Vector3.zero, Vector3.zero, Vector3.zero, true, ParticleShaderEnum.multiply_double, false, 0.2f );
+		AnimParticles healthPower3= AnimParticles.CreateNew( "textures/particles/bubbleparticlefilled", 0.3f, 0.4f, 0.2f, 0.3f, 0.3f, 0.4f, 40, 40,  bloodPowerColours, true, velocity, Vector3.zero, Vector3.zero, Vector3.zero, true, ParticleShaderEnum.multiply_double, false, 0.2f );
 		
 		healthPower3.transform.position = new Vector3(_event.position.x + 0.5f + 2, _event.position.y + 0.5f, -3) + GameManager.gridManager.CurrentGrid.transform.position;
 		healthPower3.Play( _event.delay + 0.00f, false );
 
 		velocity = new Vector3(6, 0, 0);
-		AnimParticles healthPower4= AnimParticles.CreateNew( "textures/particles/bubbleparticlefilled", 0.3f, 0.4f, 0.2f, 0.3f, 0.3f, 0.4f, 40, 40,  hphColours, true, velocity, Vector3.zero, Vector3.zero, Vector3.zero, true, ParticleShaderEnum.multiply_double, false, 0.2f );
+		AnimParticles healthPower4= AnimParticles.CreateNew( "textures/particles/bubbleparticlefilled", 0.3f, 0.4f, 0.2f, 0.3f, 0.3f, 0.4f, 40, 40,  bloodPowerColours, true, velocity, Vector3.zero, Vector3.zero, Vector3.zero, true, ParticleShaderEnum.multiply_double, false, 0.2f );
 		
 		healthPower4.transform.position = new Vector3(_event.position.x + 0.5f - 2, _event.position.y + 0.5f, -3) + GameManager.gridManager.CurrentGrid.transform.position;
 		healthPower4.Play( _event.delay + 0.00f, false );
@@ -2688,30 +2687,30 @@ public class AnimationHandler : GameEventHandler
 	/// </summary>
 	public virtual void ProcessGameEvent( AnimBloodPowerOffEvent _event )
 	{
-		Color hphColour = Color.blue;
-		Color bluejColour = Color.red;
-		Color[] hphColours = { hphColour, hphColour, hphColour, bluejColour, bluejColour };
+		Color blueColour = Color.blue;
+		Color redColour = Color.red;
+		Color[] bloodPowerColours = { blueColour, blueColour, blueColour, redColour, redColour };
 		
 		Vector3 velocity = new Vector3(0, 6, 0);
-		AnimParticles healthPower1= AnimParticles.CreateNew( "textures/particles/bubbleparticlefilled", 0.3f, 0.4f, 0.2f, 0.3f, 0.3f, 0.4f, 40, 40,  hphColours, true, velocity, Vector3.zero, Vector3.zero, Vector3.zero, true, ParticleShaderEnum.multiply_double, false, 0.2f );
+		AnimParticles healthPower1= AnimParticles.CreateNew( "textures/particles/bubbleparticlefilled", 0.3f, 0.4f, 0.2f, 0.3f, 0.3f, 0.4f, 40, 40,  bloodPowerColours, true, velocity, Vector3.zero, Vector3.zero, Vector3.zero, true, ParticleShaderEnum.multiply_double, false, 0.2f );
 
 		healthPower1.transform.position = new Vector3(_event.position.x + 0.5f, _event.position.y + 0.5f, -3) + GameManager.gridManager.CurrentGrid.transform.position;
 		healthPower1.Play( _event.delay + 0.0f, false );
 
 		velocity = new Vector3(0, -6, 0);
-		AnimParticles healthPower2= AnimParticles.CreateNew( "textures/particles/bubbleparticlefilled", 0.3f, 0.4f, 0.2f, 0.3f, 0.3f, 0.4f, 40, 40,  hphColours, true, velocity, Vector3.zero, Vector3.zero, Vector3.zero, true, ParticleShaderEnum.multiply_double, false, 0.2f );
+		AnimParticles healthPower2= AnimParticles.CreateNew( "textures/particles/bubbleparticlefilled", 0.3f, 0.4f, 0.2f, 0.3f, 0.3f, 0.4f, 40, 40,  bloodPowerColours, true, velocity, Vector3.zero, Vector3.zero, Vector3.zero, true, ParticleShaderEnum.multiply_double, false, 0.2f );
 
 		healthPower2.transform.position = new Vector3(_event.position.x + 0.5f, _event.position.y + 0.5f, -3) + GameManager.gridManager.CurrentGrid.transform.position;
 		healthPower2.Play( _event.delay + 0.0f, false );
 
 		velocity = new Vector3(6, 0, 0);
-		AnimParticles healthPower3= AnimParticles.CreateNew( "textures/particles/bubbleparticlefilled", 0.3f, 0.4f, 0.2f, 0.3f, 0.3f, 0.4f, 40, 40,  hphColours, true, velocity, Vector3.zero, Vector3.zero, Vector3.zero, true, ParticleShaderEnum.multiply_double, false, 0.2f );
+		AnimParticles healthPower3= AnimParticles.CreateNew( "textures/particles/bubbleparticlefilled", 0.3f, 0.4f, 0.2f, 0.3f, 0.3f, 0.4f, 40, 40,  bloodPowerColours, true, velocity, Vector3.zero, Vector3.zero, Vector3.zero, true, ParticleShaderEnum.multiply_double, false, 0.2f );
 
 		healthPower3.transform.position = new Vector3(_event.position.x + 0.5f, _event.position.y + 0.5f, -3) + GameManager.gridManager.CurrentGrid.transform.position;
 		healthPower3.Play( _event.delay + 0.0f, false );
 
 		velocity = new Vector3(-6, 0, 0);
-		AnimParticles healthPower4= AnimParticles.CreateNew( "textures/particles/bubbleparticlefilled", 0.3f, 0.4f, 0.2f, 0.3f, 0.3f, 0.4f, 40, 40,  hphColours, true, velocity, Vector3.zero, Vector3.zero, Vector3.zero, true, ParticleShaderEnum.multiply_double, false, 0.2f );
+		AnimParticles healthPower4= AnimParticles.CreateNew( "textures/particles/bubbleparticlefilled", 0.3f, 0.4f, 0.2f, 0.3f, 0.3f, 0.4f, 40, 40,  bloodPowerColours, true, velocity, Vector3.zero, Vector3.zero, Vector3.zero, true, ParticleShaderEnum.multiply_double, false, 0.2f );
 
 		healthPower4.transform.position = new Vector3(_event.position.x + 0.5f, _event.position.y + 0.5f, -3) + GameManager.gridManager.CurrentGrid.transform.position;
 		healthPower4.Play( _event.delay + 0.0f, false );
@@ -2830,7 +2829,7 @@ public class AnimationHandler : GameEventHandler
 
 		// The size scales with regeneration relative to enemy level. For example, 3 health on a
 		// level 2 enemy gives 0.6 * 1.5 = 0.9. A level of 0 would divide by zero.
-		float size = 0.6f * ((float)_event.healthRegened / (float)_event.enemy.Level);
+		float size = 0.6f * ((float)_event.healthRegened / _event.enemy.Level);
 		AnimParticles enemyheart = AnimParticles.CreateNewOneShot(
 				"textures/particles/health",
 				size, size,
@@ -2868,10 +2867,10 @@ public class AnimationHandler : GameEventHandler
 
 			SpriteBase heartSprite = SpriteLoader.GetSpriteLoader().GetSpriteFromNumber(48128, 0.2f + UnityEngine.Random.RandomRange(-0.02f, 0.04f), 0.2f + UnityEngine.Random.RandomRange(-0.02f, 0.04f) );
 
-			Vector3 destination = new Vector3( _event.revealPos.x + UnityEngine.Random.RandomRange(0.25f, 0.75f) + gridOffset.x, _event.revealPos.y + UnityEngine.Random.RandomRange(0.25f, 0.75f) + gridOffset.y, -4.5f );
+			Vector3 startPosition = new Vector3( _event.revealPos.x + UnityEngine.Random.RandomRange(0.25f, 0.75f) + gridOffset.x, _event.revealPos.y + UnityEngine.Random.RandomRange(0.25f, 0.75f) + gridOffset.y, -4.5f );
 
 			Vector3 direction = new Vector3( playerHealthDisplayAnchor.CenterPointWorld.x, playerHealthDisplayAnchor.CenterPointWorld.y, -4.5f );
-			direction -= destination;
+			direction -= startPosition;
 			float fDistance = direction.magnitude;
 			// Speed scales with the distance to the display, so the travel time is roughly
 			// constant: 15 units away gives fVelocity 2.
@@ -2879,14 +2878,14 @@ public class AnimationHandler : GameEventHandler
 
 			// The trail first launches away from the player (note the -5), then the trail steers
 			// it to the anchor.
-			direction = new Vector3( _event.playerPos.x + 0.5f, _event.playerPos.y + 0.5f, -4 ) - destination;
+			direction = new Vector3( _event.playerPos.x + 0.5f, _event.playerPos.y + 0.5f, -4 ) - startPosition;
 			direction.Normalize();
 			direction *= -5 * fVelocity;
 
 
 
 			AnimVelocityTrail heartVelocityTrail = AnimVelocityTrail.CreateNew( 
-					destination, direction, 					
+					startPosition, direction, 					
 					15f * fVelocity * 10 * 0.75f, 
 					15f * fVelocity, 5f * fVelocity,
 					playerHealthDisplayAnchor, 
@@ -2941,23 +2940,23 @@ public class AnimationHandler : GameEventHandler
 			container.Visible = true;
 			container.Play( _event.delay );
 
-			Vector3 destination = new Vector3( _event.revealPos.x + UnityEngine.Random.RandomRange(0.25f, 0.75f) + gridOffset.x, _event.revealPos.y + UnityEngine.Random.RandomRange(0.25f, 0.75f) + gridOffset.y, -4.5f );
+			Vector3 startPosition = new Vector3( _event.revealPos.x + UnityEngine.Random.RandomRange(0.25f, 0.75f) + gridOffset.x, _event.revealPos.y + UnityEngine.Random.RandomRange(0.25f, 0.75f) + gridOffset.y, -4.5f );
 
 			Vector3 anchorOffset = new Vector3( playerHealthDisplayAnchor.CenterPointWorld.x, playerHealthDisplayAnchor.CenterPointWorld.y, -4.5f );
-			anchorOffset -= destination;
+			anchorOffset -= startPosition;
 			float fDistance = anchorOffset.magnitude;
 			float fVelocity = fDistance / (7.5f);
 			// The random cut makes each heart a little slower, so several hearts spread out.
 			fVelocity -= UnityEngine.Random.RandomRange(0f, 0.25f);
 
-			Vector3 direction = new Vector3( _event.playerPos.x + 0.5f, _event.playerPos.y + 0.5f, -4 ) - destination;
+			Vector3 direction = new Vector3( _event.playerPos.x + 0.5f, _event.playerPos.y + 0.5f, -4 ) - startPosition;
 			direction.Normalize();
 			direction *= -5 * fVelocity;
 
 			
 
 			AnimVelocityTrail vtrail = AnimVelocityTrail.CreateNew( 
-					destination, direction, 					
+					startPosition, direction, 					
 					15f * fVelocity * 10 * 0.75f, 
 					15f * fVelocity, 5f * fVelocity,
 					playerHealthDisplayAnchor, 
@@ -3007,19 +3006,19 @@ public class AnimationHandler : GameEventHandler
 
 			SpriteBase heartSprite = SpriteLoader.GetSpriteLoader().GetSpriteFromNumber( 48129, 0.2f + UnityEngine.Random.RandomRange(-0.02f, 0.04f), 0.2f + UnityEngine.Random.RandomRange(-0.02f, 0.04f) );
 
-			Vector3 destination = new Vector3( _event.revealPos.x + UnityEngine.Random.RandomRange(0.25f, 0.75f) + gridOffset.x, _event.revealPos.y + UnityEngine.Random.RandomRange(0.25f, 0.75f) + gridOffset.y, -4.5f );
+			Vector3 startPosition = new Vector3( _event.revealPos.x + UnityEngine.Random.RandomRange(0.25f, 0.75f) + gridOffset.x, _event.revealPos.y + UnityEngine.Random.RandomRange(0.25f, 0.75f) + gridOffset.y, -4.5f );
 
 			Vector3 direction = new Vector3( playerManaDisplayAnchor.CenterPointWorld.x, playerManaDisplayAnchor.CenterPointWorld.y, -4.5f );
-			direction -= destination;
+			direction -= startPosition;
 			float fDistance = direction.magnitude;
 			float fVelocity = fDistance / (8f);
 
-			direction = new Vector3( _event.playerPos.x + 0.5f, _event.playerPos.y + 0.5f, -4 ) - destination;
+			direction = new Vector3( _event.playerPos.x + 0.5f, _event.playerPos.y + 0.5f, -4 ) - startPosition;
 			direction.Normalize();
 			direction *= -5 * fVelocity;
 			
 			AnimVelocityTrail heartVelocityTrail = AnimVelocityTrail.CreateNew( 
-					destination, direction, 					
+					startPosition, direction, 					
 					15f * fVelocity * 10 * 0.75f, 
 					15f * fVelocity, 5f * fVelocity,
 					playerManaDisplayAnchor, 
@@ -3075,7 +3074,7 @@ public class AnimationHandler : GameEventHandler
 
 			SpriteBase heartSprite = SpriteLoader.GetSpriteLoader().GetSpriteFromNumber(48131, 0.2f + UnityEngine.Random.RandomRange(-0.02f, 0.04f), 0.2f + UnityEngine.Random.RandomRange(-0.02f, 0.04f) );
 
-			Vector3 destination = new Vector3( _event.revealPos.x + UnityEngine.Random.RandomRange(0.25f, 0.75f) + gridOffset.x, _event.revealPos.y + UnityEngine.Random.RandomRange(0.25f, 0.75f) + gridOffset.y, -4.5f );
+			Vector3 startPosition = new Vector3( _event.revealPos.x + UnityEngine.Random.RandomRange(0.25f, 0.75f) + gridOffset.x, _event.revealPos.y + UnityEngine.Random.RandomRange(0.25f, 0.75f) + gridOffset.y, -4.5f );
 			
 			heartSprite.SetColor( new Color( 0.13f, 0.14f, 1, 0.99f ), 0 );
 			AnimGeneral container = AnimGeneral.CreateNew( true );
@@ -3086,17 +3085,17 @@ public class AnimationHandler : GameEventHandler
 			container.Play( _event.delay );
 
 			Vector3 anchorOffset = new Vector3( playerManaDisplayAnchor.CenterPointWorld.x, playerManaDisplayAnchor.CenterPointWorld.y, -4.5f );
-			anchorOffset -= destination;
+			anchorOffset -= startPosition;
 			float fDistance = anchorOffset.magnitude;
 			float fVelocity = fDistance / (8f);
 			fVelocity -= UnityEngine.Random.RandomRange(0f, 0.25f);
 
-			Vector3 direction = new Vector3( _event.playerPos.x + 0.5f, _event.playerPos.y + 0.5f, -4 ) - destination;
+			Vector3 direction = new Vector3( _event.playerPos.x + 0.5f, _event.playerPos.y + 0.5f, -4 ) - startPosition;
 			direction.Normalize();
 			direction *= -5 * fVelocity;
 			
 			AnimVelocityTrail heartVelocityTrail = AnimVelocityTrail.CreateNew( 
-					destination, direction, 					
+					startPosition, direction, 					
 					15f * fVelocity * 10 * 0.75f, 
 					15f * fVelocity, 5f * fVelocity,
 					playerManaDisplayAnchor, 
@@ -3276,17 +3275,17 @@ public class AnimationHandler : GameEventHandler
 	/// </summary>
 	public virtual void ProcessGameEvent( AnimGoldPickupEvent _event )
 	{
-		Vector3 sliceParticlePosition;
+		Vector3 coinParticlePosition;
 		
 		if( _event.truePosition.x > -1 )
 		{
-			sliceParticlePosition = _event.truePosition + new Vector3( 0.5f, 0.5f, 0.0f );
+			coinParticlePosition = _event.truePosition + new Vector3( 0.5f, 0.5f, 0.0f );
 		}
 		else
 		{
 			// Without a true position, the coins start one full cell above the bottom of the grid
 			// cell, not at its centre.
-			sliceParticlePosition = new Vector3( _event.gridPosition.x + 0.5f, _event.gridPosition.y + 1f, -3 ) + GameManager.gridManager.CurrentGrid.transform.position;
+			coinParticlePosition = new Vector3( _event.gridPosition.x + 0.5f, _event.gridPosition.y + 1f, -3 ) + GameManager.gridManager.CurrentGrid.transform.position;
 		}
 
 		
@@ -3343,10 +3342,10 @@ public class AnimationHandler : GameEventHandler
 		coinParticles3.SetDelay( 0.001f, false );
 		coinParticles4.SetDelay( 0.001f, false );
 		
-		coinParticles1.transform.localPosition = sliceParticlePosition;
-		coinParticles2.transform.localPosition = sliceParticlePosition;
-		coinParticles3.transform.localPosition = sliceParticlePosition;
-		coinParticles4.transform.localPosition = sliceParticlePosition;
+		coinParticles1.transform.localPosition = coinParticlePosition;
+		coinParticles2.transform.localPosition = coinParticlePosition;
+		coinParticles3.transform.localPosition = coinParticlePosition;
+		coinParticles4.transform.localPosition = coinParticlePosition;
 		
 		coinParticles1.Play( _event.delay, true );
 		coinParticles2.Play( _event.delay, true );
@@ -3385,7 +3384,7 @@ public class AnimationHandler : GameEventHandler
 		// bar gives 0.75 of the width.
 		float loseAmount =  Mathf.Min( (_event.oldHealth - _event.newHealth)/(float)_event.bar.MaxValue, 1.0f);
 		
-		float remainingHealth =  System.Math.Max( (float)_event.newHealth/(float)_event.bar.MaxValue, 0);
+		float remainingHealth =  System.Math.Max( (float)_event.newHealth/_event.bar.MaxValue, 0);
 		
 		spriteHealth.Width  = loseAmount * _event.bar.Width;
 		spriteHealth.Height = _event.bar.Height;
@@ -3410,59 +3409,59 @@ public class AnimationHandler : GameEventHandler
 	public virtual void ProcessGameEvent( AnimLoseManaBarEvent _event )
 	{	
 		float manaBurnDelay = 0.01f;
-		float manaBurnDelayOffset = 0.1f;
+		float manaBurnDurationStep = 0.1f;
 		// The +1 adds one more flame than the points lost, so losing 3 gives 4 flames.
 		int manaLost = _event.oldMana - _event.newMana + 1;
 		
-		Color[] invGlypherParticleColours = {
+		Color[] manaFlameColours = {
 			new Color(0, 0, 1, 1),
 			new Color(0.3f, 0.3f, 1f, 1),
 			new Color(0.6f, 0.6f, 1f, 1),
 			Color.white,
 			Color.white };
 		
-		float currentBurnPos = (float)_event.oldMana / (float)_event.bar.MaxValue;
+		float currentBurnPos = (float)_event.oldMana / _event.bar.MaxValue;
 		// Each step moves one mana point along the bar. A bar with a MaxValue of 0 would make this
 		// infinite.
 		float offsetPerBurn = 1f / _event.bar.MaxValue;
 
 		for( int i = 0; i < manaLost; i++ )
 		{
-			AnimParticles manaSymbol = AnimParticles.CreateNew( 
+			AnimParticles manaFlame = AnimParticles.CreateNew( 
 					"textures/particles/fireParticle01", 
 					0.5f, 1f, -0.5f, 
 					0.6f, 0.8f, 0.2f, 
 					15, 15,
-					invGlypherParticleColours, 
+					manaFlameColours, 
 					true, 
 					new Vector3( 0, 1.5f, 0 ), new Vector3(0.5f, 1, 0), 
 					new Vector3( 0, 1, 0 ), new Vector3(0.5f, 0.5f, 0), 
-					false, true, 0, 100, ParticleShaderEnum.additive, false, 0.2f + i * manaBurnDelayOffset );
+					false, true, 0, 100, ParticleShaderEnum.additive, false, 0.2f + i * manaBurnDurationStep );
 
-			AnimParticles manaSymbol2 = AnimParticles.CreateNew( 
+			AnimParticles manaFlame2 = AnimParticles.CreateNew( 
 					"textures/particles/fireParticle02", 
 					0.5f, 1f, -0.5f, 
 					0.6f, 0.8f, 0.2f, 
 					15, 15,
-					invGlypherParticleColours, 
+					manaFlameColours, 
 					true, 
 					new Vector3( 0, 1.5f, 0 ), new Vector3(0.5f, 1, 0), 
 					new Vector3( 0, 1, 0 ), new Vector3(0.5f, 0.5f, 0), 
-					false, true, 0, 100, ParticleShaderEnum.additive, false, 0.2f + i * manaBurnDelayOffset );
+					false, true, 0, 100, ParticleShaderEnum.additive, false, 0.2f + i * manaBurnDurationStep );
 			
-			manaSymbol.transform.position = _event.bar.transform.position + new Vector3( currentBurnPos * _event.bar.Width, _event.bar.Height/2f, -1.4f);
-			manaSymbol2.transform.position = _event.bar.transform.position + new Vector3( currentBurnPos * _event.bar.Width, _event.bar.Height/2f, -1.4f);
+			manaFlame.transform.position = _event.bar.transform.position + new Vector3( currentBurnPos * _event.bar.Width, _event.bar.Height/2f, -1.4f);
+			manaFlame2.transform.position = _event.bar.transform.position + new Vector3( currentBurnPos * _event.bar.Width, _event.bar.Height/2f, -1.4f);
 			
-			manaSymbol.Play( manaBurnDelay, false );
-			manaSymbol2.Play( manaBurnDelay, false );
+			manaFlame.Play( manaBurnDelay, false );
+			manaFlame2.Play( manaBurnDelay, false );
 
 			if( appendNames )
 			{
-				manaSymbol.name += " | AnimLoseManaBarEvent";
+				manaFlame.name += " | AnimLoseManaBarEvent";
 			}
 			if( appendNames )
 			{
-				manaSymbol2.name += " | AnimLoseManaBarEvent";
+				manaFlame2.name += " | AnimLoseManaBarEvent";
 			}
 
 			currentBurnPos -= offsetPerBurn;
@@ -3475,7 +3474,7 @@ public class AnimationHandler : GameEventHandler
 	/// </summary>
 	public virtual void ProcessGameEvent( AnimConversionTrailEvent _event )
 	{
-		Vector3 relativeVirginPosition = new Vector3(_event.positionTo.x - _event.positionFrom.x, _event.positionTo.y - _event.positionFrom.y, -3 );
+		Vector3 offsetToTarget = new Vector3(_event.positionTo.x - _event.positionFrom.x, _event.positionTo.y - _event.positionFrom.y, -3 );
 
 		Color conversionColour = new Color(0.007f, 0.88f, 1, 1 );
 		AnimParticles conversionParticles = AnimParticles.CreateNew( 
@@ -3485,7 +3484,7 @@ public class AnimationHandler : GameEventHandler
 				200, 200,
 				new Color[]{ conversionColour, conversionColour, conversionColour, conversionColour, conversionColour }, 
 				true, 
-				relativeVirginPosition, new Vector3(0.1f, 0.1f, 0), 
+				offsetToTarget, new Vector3(0.1f, 0.1f, 0), 
 				Vector3.zero, Vector3.zero, true, ParticleShaderEnum.additive, false, 1.0f );
 		
 		conversionParticles.transform.position = _event.positionFrom + new Vector3( 0.5f, 0.5f );
@@ -3496,12 +3495,12 @@ public class AnimationHandler : GameEventHandler
 		conversionParticles.AddChild( wiggleSprite );
 		wiggleSprite.transform.localPosition = new Vector3(-1, -1, -3);
 		// The arrow points along the X axis, so turning X onto the offset aims it at the target.
-		wiggleSprite.transform.localRotation = Quaternion.FromToRotation( new Vector3(1, 0, 0), new Vector3(relativeVirginPosition.x, relativeVirginPosition.y, 0));
+		wiggleSprite.transform.localRotation = Quaternion.FromToRotation( new Vector3(1, 0, 0), new Vector3(offsetToTarget.x, offsetToTarget.y, 0));
 
 		SpriteBase wiggleSprite2 = SpriteLoader.GetSpriteLoader().CreateSprite( "textures/UI/tutorialArrow", new Vector4( 221, 115, 1, 228 ), 220/30f, 113/30f );
 		conversionParticles.AddChild( wiggleSprite2 );
 		wiggleSprite2.transform.localPosition = new Vector3(0, -1.2f, -2.9f);
-		wiggleSprite2.transform.localRotation = Quaternion.FromToRotation( new Vector3(1, 0, 0), new Vector3(relativeVirginPosition.x, relativeVirginPosition.y, 0));
+		wiggleSprite2.transform.localRotation = Quaternion.FromToRotation( new Vector3(1, 0, 0), new Vector3(offsetToTarget.x, offsetToTarget.y, 0));
 
 	}
 	/// <summary>
@@ -3557,64 +3556,64 @@ public class AnimationHandler : GameEventHandler
 
 			healthStat += _event.amount.ToString();
 
-			AnimParticles greenRing = AnimParticles.CreateNewOneShot("textures/particles/ring64", 0.5f, 0.6f, 15, 0.4f, 0.5f, 0.0f, 1, tColours, false, new Vector3(0, 0, 0), new Vector3(0, 0, 0), new Vector3(0, 0, 0), new Vector3(0, 0, 0),false, ParticleShaderEnum.alpha_blended, true);
-			greenRing.transform.position = playerHealthDisplayAnchor.CenterPointWorld + new Vector3(-1/15f, 1/30f, -5f);
-			greenRing.Play( _event.delay + statDelay, false );
+			AnimParticles healthRing = AnimParticles.CreateNewOneShot("textures/particles/ring64", 0.5f, 0.6f, 15, 0.4f, 0.5f, 0.0f, 1, tColours, false, new Vector3(0, 0, 0), new Vector3(0, 0, 0), new Vector3(0, 0, 0), new Vector3(0, 0, 0),false, ParticleShaderEnum.alpha_blended, true);
+			healthRing.transform.position = playerHealthDisplayAnchor.CenterPointWorld + new Vector3(-1/15f, 1/30f, -5f);
+			healthRing.Play( _event.delay + statDelay, false );
 
 			tColours = new Color[]{ new Color(1, 0, 0, 0.6f), new Color(1, 1, 1, 0.5f), new Color(1, 1, 1, 0.7f), new Color(0.8f, 0, 0, 0.6f), new Color(0.6f, 0, 0, 0) };
-			AnimParticles hph = AnimParticles.CreateNewOneShot("textures/particles/healthheart", 0.3f, 0.3f, 5, 0.5f, 0.5f, 0.0f, 1, tColours, false, new Vector3(0, 0, 0), new Vector3(0, 0, 0), new Vector3(0, 0, 0), new Vector3(0, 0, 0),false, ParticleShaderEnum.additive, true);
-			hph.transform.position = playerHealthDisplayAnchor.CenterPointWorld + new Vector3(-1/15f, 1/30f, -5.05f);
-			hph.Play( _event.delay + statDelay, false );
+			AnimParticles healthSymbol = AnimParticles.CreateNewOneShot("textures/particles/healthheart", 0.3f, 0.3f, 5, 0.5f, 0.5f, 0.0f, 1, tColours, false, new Vector3(0, 0, 0), new Vector3(0, 0, 0), new Vector3(0, 0, 0), new Vector3(0, 0, 0),false, ParticleShaderEnum.additive, true);
+			healthSymbol.transform.position = playerHealthDisplayAnchor.CenterPointWorld + new Vector3(-1/15f, 1/30f, -5.05f);
+			healthSymbol.Play( _event.delay + statDelay, false );
 
 
-			AnimGeneral hcnt = AnimGeneral.CreateNew( true );
-			hcnt.TimeToLive = 2;
+			AnimGeneral statTextContainer = AnimGeneral.CreateNew( true );
+			statTextContainer.TimeToLive = 2;
 
 
 			// One front text and four black copies offset by 1/30 unit diagonally make an outline.
 			// Their z of 0.01 keeps them behind the front text.
-			TextMeshBase hnm = TextMeshBase.CreateNew( font );
-			TextMeshBase hnmo = TextMeshBase.CreateNew( font );
-			TextMeshBase hnmt = TextMeshBase.CreateNew( font );
-			TextMeshBase hnmat = TextMeshBase.CreateNew( font );
-			TextMeshBase hnma = TextMeshBase.CreateNew( font );
+			TextMeshBase statTextMesh = TextMeshBase.CreateNew( font );
+			TextMeshBase statTextShadow1 = TextMeshBase.CreateNew( font );
+			TextMeshBase statTextShadow2 = TextMeshBase.CreateNew( font );
+			TextMeshBase statTextShadow3 = TextMeshBase.CreateNew( font );
+			TextMeshBase statTextShadow4 = TextMeshBase.CreateNew( font );
 
-			hnm.Text = healthStat;
+			statTextMesh.Text = healthStat;
 
-			hnmo.DefaultColor = Color.black;
-			hnmt.DefaultColor = Color.black;
-			hnmat.DefaultColor = Color.black;
-			hnma.DefaultColor = Color.black;
+			statTextShadow1.DefaultColor = Color.black;
+			statTextShadow2.DefaultColor = Color.black;
+			statTextShadow3.DefaultColor = Color.black;
+			statTextShadow4.DefaultColor = Color.black;
 			
-			hnmo.Text = healthStat;
-			hnmt.Text = healthStat;
-			hnmat.Text = healthStat;
-			hnma.Text = healthStat;
+			statTextShadow1.Text = healthStat;
+			statTextShadow2.Text = healthStat;
+			statTextShadow3.Text = healthStat;
+			statTextShadow4.Text = healthStat;
 
-			hcnt.AddChild( hnm );
-			hcnt.AddChild( hnmo );
-			hcnt.AddChild( hnmt );
-			hcnt.AddChild( hnmat );
-			hcnt.AddChild( hnma );
+			statTextContainer.AddChild( statTextMesh );
+			statTextContainer.AddChild( statTextShadow1 );
+			statTextContainer.AddChild( statTextShadow2 );
+			statTextContainer.AddChild( statTextShadow3 );
+			statTextContainer.AddChild( statTextShadow4 );
 			
-			hnm.transform.localPosition = new Vector3( hnm.Width/2f, hnm.Height/2f, 0 );
-			hnmo.transform.localPosition = hnm.transform.localPosition + new Vector3(1/30f, -1/30f, 0.01f);
-			hnmt.transform.localPosition = hnm.transform.localPosition + new Vector3(1/30f, 1/30f, 0.01f);
-			hnmat.transform.localPosition = hnm.transform.localPosition + new Vector3(-1/30f, 1/30f, 0.01f);
-			hnma.transform.localPosition = hnm.transform.localPosition + new Vector3(-1/30f, -1/30f, 0.01f);
+			statTextMesh.transform.localPosition = new Vector3( statTextMesh.Width/2f, statTextMesh.Height/2f, 0 );
+			statTextShadow1.transform.localPosition = statTextMesh.transform.localPosition + new Vector3(1/30f, -1/30f, 0.01f);
+			statTextShadow2.transform.localPosition = statTextMesh.transform.localPosition + new Vector3(1/30f, 1/30f, 0.01f);
+			statTextShadow3.transform.localPosition = statTextMesh.transform.localPosition + new Vector3(-1/30f, 1/30f, 0.01f);
+			statTextShadow4.transform.localPosition = statTextMesh.transform.localPosition + new Vector3(-1/30f, -1/30f, 0.01f);
 
 			// It rises at first, then the acceleration changes at 0.4 s to a gentle downward pull,
 			// which slows the rise.
-			hcnt.AddAcceleration( 0, new Vector3( 0, 1f * 1.3f, 0 ) );
-			hcnt.AddAcceleration( 0.4f, new Vector3( 0, -1 * 0.25f, 0 ) );
+			statTextContainer.AddAcceleration( 0, new Vector3( 0, 1f * 1.3f, 0 ) );
+			statTextContainer.AddAcceleration( 0.4f, new Vector3( 0, -1 * 0.25f, 0 ) );
 
 			// Hidden until Play starts, so the number does not show before its staggered delay.
-			hcnt.Visible = false;
+			statTextContainer.Visible = false;
 
-			hcnt.Play( _event.delay + statDelay, true );
+			statTextContainer.Play( _event.delay + statDelay, true );
 			
 			// Positioned after Play, so the final placement is the one used.
-			hcnt.transform.position = playerHealthDisplayAnchor.CenterPointWorld + new Vector3(-1/7.5f, -1/30f, -5.1f);
+			statTextContainer.transform.position = playerHealthDisplayAnchor.CenterPointWorld + new Vector3(-1/7.5f, -1/30f, -5.1f);
 		}
 	}
 
@@ -3638,17 +3637,17 @@ public class AnimationHandler : GameEventHandler
 
 		statDelay += minStatDelay + UnityEngine.Random.Range(0, randomStatDelay);
 
-		InterfaceAnchor playerHealthDisplayAnchor = GameManager.interfaceManager.GetInterfaceAnchor( "PlayerManaDisplay" );
+		InterfaceAnchor playerManaDisplayAnchor = GameManager.interfaceManager.GetInterfaceAnchor( "PlayerManaDisplay" );
 		
-		if( playerHealthDisplayAnchor != null )
+		if( playerManaDisplayAnchor != null )
 		{		
 			string font = "fonts/DDCalli_15";
-			string healthStat = string.Empty;
+			string manaStat = string.Empty;
 			Color[] tColours;
 			
 			if( _event.amount > 0 )
 			{
-				healthStat += "+";
+				manaStat += "+";
 				tColours = new Color[]{ new Color(1, 1, 1, 0.7f), new Color(0.6f, 1, 0.6f, 0.8f), new Color(0, 1, 0, 0.8f), new Color(0, 1, 0, 0.6f), new Color(0, 0.7f, 0, 0) };
 			}
 			else
@@ -3656,58 +3655,58 @@ public class AnimationHandler : GameEventHandler
 				tColours = new Color[]{ new Color(1, 1, 1, 0.7f), new Color(1, 0.6f, 0.6f, 0.8f), new Color(1, 0, 0, 0.8f), new Color(1, 0, 0, 0.6f), new Color(0.7f, 0, 0, 0) };
 			}
 			
-			healthStat += _event.amount.ToString();
+			manaStat += _event.amount.ToString();
 			
-			AnimParticles greenRing = AnimParticles.CreateNewOneShot("textures/particles/ring64", 0.5f, 0.6f, 15, 0.4f, 0.5f, 0.0f, 1, tColours, false, new Vector3(0, 0, 0), new Vector3(0, 0, 0), new Vector3(0, 0, 0), new Vector3(0, 0, 0),false, ParticleShaderEnum.alpha_blended, true);
-			greenRing.transform.position = playerHealthDisplayAnchor.CenterPointWorld + new Vector3(-1/15f, 1/30f, -5f);
-			greenRing.Play( _event.delay + statDelay, false );
+			AnimParticles manaRing = AnimParticles.CreateNewOneShot("textures/particles/ring64", 0.5f, 0.6f, 15, 0.4f, 0.5f, 0.0f, 1, tColours, false, new Vector3(0, 0, 0), new Vector3(0, 0, 0), new Vector3(0, 0, 0), new Vector3(0, 0, 0),false, ParticleShaderEnum.alpha_blended, true);
+			manaRing.transform.position = playerManaDisplayAnchor.CenterPointWorld + new Vector3(-1/15f, 1/30f, -5f);
+			manaRing.Play( _event.delay + statDelay, false );
 
 			tColours = new Color[]{ new Color(0, 0, 1, 0.6f), new Color(1, 1, 1, 0.5f), new Color(1, 1, 1, 0.7f), new Color(0, 0, 0.8f, 0.6f), new Color(0, 0, 0.6f, 0) };
-			AnimParticles hph = AnimParticles.CreateNewOneShot("textures/particles/manasymbol", 0.7f, 0.7f, 5, 0.5f, 0.5f, 0.0f, 1, tColours, false, new Vector3(0, 0, 0), new Vector3(0, 0, 0), new Vector3(0, 0, 0), new Vector3(0, 0, 0),false, ParticleShaderEnum.additive, true);
-			hph.transform.position = playerHealthDisplayAnchor.CenterPointWorld + new Vector3(-1/30f, 2/30f, -5.05f);
-			hph.Play( _event.delay + statDelay, false );
+			AnimParticles manaSymbol = AnimParticles.CreateNewOneShot("textures/particles/manasymbol", 0.7f, 0.7f, 5, 0.5f, 0.5f, 0.0f, 1, tColours, false, new Vector3(0, 0, 0), new Vector3(0, 0, 0), new Vector3(0, 0, 0), new Vector3(0, 0, 0),false, ParticleShaderEnum.additive, true);
+			manaSymbol.transform.position = playerManaDisplayAnchor.CenterPointWorld + new Vector3(-1/30f, 2/30f, -5.05f);
+			manaSymbol.Play( _event.delay + statDelay, false );
 
-			AnimGeneral hcnt = AnimGeneral.CreateNew( true );
-			hcnt.TimeToLive = 2;
+			AnimGeneral statTextContainer = AnimGeneral.CreateNew( true );
+			statTextContainer.TimeToLive = 2;
 			
-			TextMeshBase hnm = TextMeshBase.CreateNew( font );
-			TextMeshBase hnmo = TextMeshBase.CreateNew( font );
-			TextMeshBase hnmt = TextMeshBase.CreateNew( font );
-			TextMeshBase hnmat = TextMeshBase.CreateNew( font );
-			TextMeshBase hnma = TextMeshBase.CreateNew( font );
+			TextMeshBase statTextMesh = TextMeshBase.CreateNew( font );
+			TextMeshBase statTextShadow1 = TextMeshBase.CreateNew( font );
+			TextMeshBase statTextShadow2 = TextMeshBase.CreateNew( font );
+			TextMeshBase statTextShadow3 = TextMeshBase.CreateNew( font );
+			TextMeshBase statTextShadow4 = TextMeshBase.CreateNew( font );
 
-			hnm.Text = healthStat;
+			statTextMesh.Text = manaStat;
 			
-			hnmo.DefaultColor = Color.black;
-			hnmt.DefaultColor = Color.black;
-			hnmat.DefaultColor = Color.black;
-			hnma.DefaultColor = Color.black;
+			statTextShadow1.DefaultColor = Color.black;
+			statTextShadow2.DefaultColor = Color.black;
+			statTextShadow3.DefaultColor = Color.black;
+			statTextShadow4.DefaultColor = Color.black;
 			
-			hnmo.Text = healthStat;
-			hnmt.Text = healthStat;
-			hnmat.Text = healthStat;
-			hnma.Text = healthStat;
+			statTextShadow1.Text = manaStat;
+			statTextShadow2.Text = manaStat;
+			statTextShadow3.Text = manaStat;
+			statTextShadow4.Text = manaStat;
 			
-			hcnt.AddChild( hnm );
-			hcnt.AddChild( hnmo );
-			hcnt.AddChild( hnmt );
-			hcnt.AddChild( hnmat );
-			hcnt.AddChild( hnma );
+			statTextContainer.AddChild( statTextMesh );
+			statTextContainer.AddChild( statTextShadow1 );
+			statTextContainer.AddChild( statTextShadow2 );
+			statTextContainer.AddChild( statTextShadow3 );
+			statTextContainer.AddChild( statTextShadow4 );
 			
-			hnm.transform.localPosition = new Vector3( hnm.Width/2f, hnm.Height/2f, 0 );
-			hnmo.transform.localPosition = hnm.transform.localPosition + new Vector3(1/30f, -1/30f, 0.01f);
-			hnmt.transform.localPosition = hnm.transform.localPosition + new Vector3(1/30f, 1/30f, 0.01f);
-			hnmat.transform.localPosition = hnm.transform.localPosition + new Vector3(-1/30f, 1/30f, 0.01f);
-			hnma.transform.localPosition = hnm.transform.localPosition + new Vector3(-1/30f, -1/30f, 0.01f);
+			statTextMesh.transform.localPosition = new Vector3( statTextMesh.Width/2f, statTextMesh.Height/2f, 0 );
+			statTextShadow1.transform.localPosition = statTextMesh.transform.localPosition + new Vector3(1/30f, -1/30f, 0.01f);
+			statTextShadow2.transform.localPosition = statTextMesh.transform.localPosition + new Vector3(1/30f, 1/30f, 0.01f);
+			statTextShadow3.transform.localPosition = statTextMesh.transform.localPosition + new Vector3(-1/30f, 1/30f, 0.01f);
+			statTextShadow4.transform.localPosition = statTextMesh.transform.localPosition + new Vector3(-1/30f, -1/30f, 0.01f);
 			
-			hcnt.AddAcceleration( 0, new Vector3( 0, 1f * 1.3f, 0 ) );
-			hcnt.AddAcceleration( 0.4f, new Vector3( 0, -1 * 0.25f, 0 ) );
+			statTextContainer.AddAcceleration( 0, new Vector3( 0, 1f * 1.3f, 0 ) );
+			statTextContainer.AddAcceleration( 0.4f, new Vector3( 0, -1 * 0.25f, 0 ) );
 			
-			hcnt.Visible = false;
+			statTextContainer.Visible = false;
 			
-			hcnt.Play( _event.delay + statDelay, true );
+			statTextContainer.Play( _event.delay + statDelay, true );
 
-			hcnt.transform.position = playerHealthDisplayAnchor.CenterPointWorld + new Vector3(-1/7.5f, -1/30f, -5.1f);
+			statTextContainer.transform.position = playerManaDisplayAnchor.CenterPointWorld + new Vector3(-1/7.5f, -1/30f, -5.1f);
 		}
 	}
 	
@@ -3732,17 +3731,17 @@ public class AnimationHandler : GameEventHandler
 		
 		statDelay += minStatDelay + UnityEngine.Random.Range(0, randomStatDelay);
 		
-		InterfaceAnchor playerHealthDisplayAnchor = GameManager.interfaceManager.GetInterfaceAnchor( "PlayerAttackDisplay" );
+		InterfaceAnchor playerAttackDisplayAnchor = GameManager.interfaceManager.GetInterfaceAnchor( "PlayerAttackDisplay" );
 		
-		if( playerHealthDisplayAnchor != null )
+		if( playerAttackDisplayAnchor != null )
 		{		
 			string font = "fonts/DDCalli_15";
-			string healthStat = string.Empty;
+			string attackStat = string.Empty;
 			Color[] tColours;
 			
 			if( _event.amount > 0 )
 			{
-				healthStat += "+";
+				attackStat += "+";
 				tColours = new Color[]{ new Color(1, 1, 1, 0.7f), new Color(0.6f, 1, 0.6f, 0.8f), new Color(0, 1, 0, 0.8f), new Color(0, 1, 0, 0.6f), new Color(0, 0.7f, 0, 0) };
 			}
 			else
@@ -3750,63 +3749,63 @@ public class AnimationHandler : GameEventHandler
 				tColours = new Color[]{ new Color(1, 1, 1, 0.7f), new Color(1, 0.6f, 0.6f, 0.8f), new Color(1, 0, 0, 0.8f), new Color(1, 0, 0, 0.6f), new Color(0.7f, 0, 0, 0) };
 			}
 			
-			healthStat += _event.amount.ToString();
+			attackStat += _event.amount.ToString();
 			if( _event.bonus )
 			{
-				healthStat += "%";
+				attackStat += "%";
 			}
 			
 			AnimParticles attackRing = AnimParticles.CreateNewOneShot("textures/particles/ring64", 0.5f, 0.6f, 15, 0.4f, 0.5f, 0.0f, 1, tColours, false, new Vector3(0, 0, 0), new Vector3(0, 0, 0), new Vector3(0, 0, 0), new Vector3(0, 0, 0),false, ParticleShaderEnum.alpha_blended, true);
-			attackRing.transform.position = playerHealthDisplayAnchor.CenterPointWorld + new Vector3(-1/15f, 1/30f, -5f);
+			attackRing.transform.position = playerAttackDisplayAnchor.CenterPointWorld + new Vector3(-1/15f, 1/30f, -5f);
 			attackRing.Play( _event.delay + statDelay, false );
 
 			tColours = new Color[]{ new Color(0, 1, 0, 0.6f), new Color(1, 1, 1, 0.5f), new Color(1, 1, 1, 0.7f), new Color(0, 0.8f, 0, 0.6f), new Color(0, 0.6f, 0, 0) };
 			AnimParticles attackSymbol = AnimParticles.CreateNewOneShot("textures/particles/attacksymbol", 0.7f, 0.7f, 5, 0.5f, 0.5f, 0.0f, 1, tColours, false, new Vector3(0, 0, 0), new Vector3(0, 0, 0), new Vector3(0, 0, 0), new Vector3(0, 0, 0), false, ParticleShaderEnum.additive, true);
-			attackSymbol.transform.position = playerHealthDisplayAnchor.CenterPointWorld + new Vector3(0, -1/30f, -5.05f);
+			attackSymbol.transform.position = playerAttackDisplayAnchor.CenterPointWorld + new Vector3(0, -1/30f, -5.05f);
 			attackSymbol.Play( _event.delay + statDelay, false );
 
 			
-			AnimGeneral hcnt = AnimGeneral.CreateNew( true );
-			hcnt.TimeToLive = 2;
+			AnimGeneral statTextContainer = AnimGeneral.CreateNew( true );
+			statTextContainer.TimeToLive = 2;
 			
-			TextMeshBase hnm = TextMeshBase.CreateNew( font );
-			TextMeshBase hnmo = TextMeshBase.CreateNew( font );
-			TextMeshBase hnmt = TextMeshBase.CreateNew( font );
-			TextMeshBase hnmat = TextMeshBase.CreateNew( font );
-			TextMeshBase hnma = TextMeshBase.CreateNew( font );
+			TextMeshBase statTextMesh = TextMeshBase.CreateNew( font );
+			TextMeshBase statTextShadow1 = TextMeshBase.CreateNew( font );
+			TextMeshBase statTextShadow2 = TextMeshBase.CreateNew( font );
+			TextMeshBase statTextShadow3 = TextMeshBase.CreateNew( font );
+			TextMeshBase statTextShadow4 = TextMeshBase.CreateNew( font );
 			
-			hnm.Text = healthStat;
+			statTextMesh.Text = attackStat;
 			
-			hnmo.DefaultColor = Color.black;
-			hnmt.DefaultColor = Color.black;
-			hnmat.DefaultColor = Color.black;
-			hnma.DefaultColor = Color.black;
+			statTextShadow1.DefaultColor = Color.black;
+			statTextShadow2.DefaultColor = Color.black;
+			statTextShadow3.DefaultColor = Color.black;
+			statTextShadow4.DefaultColor = Color.black;
 			
-			hnmo.Text = healthStat;
-			hnmt.Text = healthStat;
-			hnmat.Text = healthStat;
-			hnma.Text = healthStat;
+			statTextShadow1.Text = attackStat;
+			statTextShadow2.Text = attackStat;
+			statTextShadow3.Text = attackStat;
+			statTextShadow4.Text = attackStat;
 			
-			hcnt.AddChild( hnm );
-			hcnt.AddChild( hnmo );
-			hcnt.AddChild( hnmt );
-			hcnt.AddChild( hnmat );
-			hcnt.AddChild( hnma );
+			statTextContainer.AddChild( statTextMesh );
+			statTextContainer.AddChild( statTextShadow1 );
+			statTextContainer.AddChild( statTextShadow2 );
+			statTextContainer.AddChild( statTextShadow3 );
+			statTextContainer.AddChild( statTextShadow4 );
 			
-			hnm.transform.localPosition = new Vector3( hnm.Width/2f, hnm.Height/2f, 0 );
-			hnmo.transform.localPosition = hnm.transform.localPosition + new Vector3(1/30f, -1/30f, 0.01f);
-			hnmt.transform.localPosition = hnm.transform.localPosition + new Vector3(1/30f, 1/30f, 0.01f);
-			hnmat.transform.localPosition = hnm.transform.localPosition + new Vector3(-1/30f, 1/30f, 0.01f);
-			hnma.transform.localPosition = hnm.transform.localPosition + new Vector3(-1/30f, -1/30f, 0.01f);
+			statTextMesh.transform.localPosition = new Vector3( statTextMesh.Width/2f, statTextMesh.Height/2f, 0 );
+			statTextShadow1.transform.localPosition = statTextMesh.transform.localPosition + new Vector3(1/30f, -1/30f, 0.01f);
+			statTextShadow2.transform.localPosition = statTextMesh.transform.localPosition + new Vector3(1/30f, 1/30f, 0.01f);
+			statTextShadow3.transform.localPosition = statTextMesh.transform.localPosition + new Vector3(-1/30f, 1/30f, 0.01f);
+			statTextShadow4.transform.localPosition = statTextMesh.transform.localPosition + new Vector3(-1/30f, -1/30f, 0.01f);
 			
-			hcnt.AddAcceleration( 0, new Vector3( 0, 1f * 1.3f, 0 ) );
-			hcnt.AddAcceleration( 0.4f, new Vector3( 0, -1 * 0.25f, 0 ) );
+			statTextContainer.AddAcceleration( 0, new Vector3( 0, 1f * 1.3f, 0 ) );
+			statTextContainer.AddAcceleration( 0.4f, new Vector3( 0, -1 * 0.25f, 0 ) );
 			
-			hcnt.Visible = false;
+			statTextContainer.Visible = false;
 			
-			hcnt.Play( _event.delay + statDelay, true );
+			statTextContainer.Play( _event.delay + statDelay, true );
 			
-			hcnt.transform.position = playerHealthDisplayAnchor.CenterPointWorld + new Vector3(-1/7.5f, -1/30f, -5.1f);
+			statTextContainer.transform.position = playerAttackDisplayAnchor.CenterPointWorld + new Vector3(-1/7.5f, -1/30f, -5.1f);
 		}
 	}
 
@@ -3830,17 +3829,17 @@ public class AnimationHandler : GameEventHandler
 		
 		statDelay += minStatDelay + UnityEngine.Random.Range(0, randomStatDelay);
 		
-		InterfaceAnchor playerHealthDisplayAnchor = GameManager.interfaceManager.GetInterfaceAnchor( "PlayerConversionDisplay" );
+		InterfaceAnchor playerConversionDisplayAnchor = GameManager.interfaceManager.GetInterfaceAnchor( "PlayerConversionDisplay" );
 		
-		if( playerHealthDisplayAnchor != null )
+		if( playerConversionDisplayAnchor != null )
 		{		
 			string font = "fonts/DDCalli_15";
-			string healthStat = string.Empty;
+			string conversionStat = string.Empty;
 			Color[] tColours;
 			
 			if( _event.amount > 0 )
 			{
-				healthStat += "+";
+				conversionStat += "+";
 				tColours = new Color[]{ new Color(1, 1, 1, 0.7f), new Color(0.6f, 1, 0.6f, 0.8f), new Color(0, 1, 0, 0.8f), new Color(0, 1, 0, 0.6f), new Color(0, 0.7f, 0, 0) };
 			}
 			else
@@ -3848,54 +3847,54 @@ public class AnimationHandler : GameEventHandler
 				tColours = new Color[]{ new Color(1, 1, 1, 0.7f), new Color(1, 0.6f, 0.6f, 0.8f), new Color(1, 0, 0, 0.8f), new Color(1, 0, 0, 0.6f), new Color(0.7f, 0, 0, 0) };
 			}
 			
-			healthStat += _event.amount.ToString();
+			conversionStat += _event.amount.ToString();
 			
-			AnimParticles attackRing = AnimParticles.CreateNewOneShot("textures/particles/ring64", 0.5f, 0.6f, 15, 0.4f, 0.5f, 0.0f, 1, tColours, false, new Vector3(0, 0, 0), new Vector3(0, 0, 0), new Vector3(0, 0, 0), new Vector3(0, 0, 0), false, ParticleShaderEnum.alpha_blended, true);
-			attackRing.transform.position = playerHealthDisplayAnchor.CenterPointWorld + new Vector3(0, 0, -5);
-			attackRing.Play( _event.delay + statDelay, false );
+			AnimParticles conversionRing = AnimParticles.CreateNewOneShot("textures/particles/ring64", 0.5f, 0.6f, 15, 0.4f, 0.5f, 0.0f, 1, tColours, false, new Vector3(0, 0, 0), new Vector3(0, 0, 0), new Vector3(0, 0, 0), new Vector3(0, 0, 0), false, ParticleShaderEnum.alpha_blended, true);
+			conversionRing.transform.position = playerConversionDisplayAnchor.CenterPointWorld + new Vector3(0, 0, -5);
+			conversionRing.Play( _event.delay + statDelay, false );
 			
-			AnimGeneral hcnt = AnimGeneral.CreateNew( true );
-			hcnt.TimeToLive = 2;
+			AnimGeneral statTextContainer = AnimGeneral.CreateNew( true );
+			statTextContainer.TimeToLive = 2;
 			
-			TextMeshBase hnm = TextMeshBase.CreateNew( font );
-			TextMeshBase hnmo = TextMeshBase.CreateNew( font );
-			TextMeshBase hnmt = TextMeshBase.CreateNew( font );
-			TextMeshBase hnmat = TextMeshBase.CreateNew( font );
-			TextMeshBase hnma = TextMeshBase.CreateNew( font );
+			TextMeshBase statTextMesh = TextMeshBase.CreateNew( font );
+			TextMeshBase statTextShadow1 = TextMeshBase.CreateNew( font );
+			TextMeshBase statTextShadow2 = TextMeshBase.CreateNew( font );
+			TextMeshBase statTextShadow3 = TextMeshBase.CreateNew( font );
+			TextMeshBase statTextShadow4 = TextMeshBase.CreateNew( font );
 			
-			hnm.Text = healthStat;
+			statTextMesh.Text = conversionStat;
 			
-			hnmo.DefaultColor = Color.black;
-			hnmt.DefaultColor = Color.black;
-			hnmat.DefaultColor = Color.black;
-			hnma.DefaultColor = Color.black;
+			statTextShadow1.DefaultColor = Color.black;
+			statTextShadow2.DefaultColor = Color.black;
+			statTextShadow3.DefaultColor = Color.black;
+			statTextShadow4.DefaultColor = Color.black;
 			
-			hnmo.Text = healthStat;
-			hnmt.Text = healthStat;
-			hnmat.Text = healthStat;
-			hnma.Text = healthStat;
+			statTextShadow1.Text = conversionStat;
+			statTextShadow2.Text = conversionStat;
+			statTextShadow3.Text = conversionStat;
+			statTextShadow4.Text = conversionStat;
 			
-			hcnt.AddChild( hnm );
-			hcnt.AddChild( hnmo );
-			hcnt.AddChild( hnmt );
-			hcnt.AddChild( hnmat );
-			hcnt.AddChild( hnma );
+			statTextContainer.AddChild( statTextMesh );
+			statTextContainer.AddChild( statTextShadow1 );
+			statTextContainer.AddChild( statTextShadow2 );
+			statTextContainer.AddChild( statTextShadow3 );
+			statTextContainer.AddChild( statTextShadow4 );
 			
 			// The text starts at x = 0, not at half its width as in the health display.
-			hnm.transform.localPosition = new Vector3( 0, hnm.Height/2f, 0 );
-			hnmo.transform.localPosition = hnm.transform.localPosition + new Vector3(1/30f, -1/30f, 0.01f);
-			hnmt.transform.localPosition = hnm.transform.localPosition + new Vector3(1/30f, 1/30f, 0.01f);
-			hnmat.transform.localPosition = hnm.transform.localPosition + new Vector3(-1/30f, 1/30f, 0.01f);
-			hnma.transform.localPosition = hnm.transform.localPosition + new Vector3(-1/30f, -1/30f, 0.01f);
+			statTextMesh.transform.localPosition = new Vector3( 0, statTextMesh.Height/2f, 0 );
+			statTextShadow1.transform.localPosition = statTextMesh.transform.localPosition + new Vector3(1/30f, -1/30f, 0.01f);
+			statTextShadow2.transform.localPosition = statTextMesh.transform.localPosition + new Vector3(1/30f, 1/30f, 0.01f);
+			statTextShadow3.transform.localPosition = statTextMesh.transform.localPosition + new Vector3(-1/30f, 1/30f, 0.01f);
+			statTextShadow4.transform.localPosition = statTextMesh.transform.localPosition + new Vector3(-1/30f, -1/30f, 0.01f);
 			
-			hcnt.AddAcceleration( 0, new Vector3( 0, 1f * 1.3f, 0 ) );
-			hcnt.AddAcceleration( 0.4f, new Vector3( 0, -1 * 0.25f, 0 ) );
+			statTextContainer.AddAcceleration( 0, new Vector3( 0, 1f * 1.3f, 0 ) );
+			statTextContainer.AddAcceleration( 0.4f, new Vector3( 0, -1 * 0.25f, 0 ) );
 			
-			hcnt.Visible = false;
+			statTextContainer.Visible = false;
 			
-			hcnt.Play( _event.delay + statDelay, true );
+			statTextContainer.Play( _event.delay + statDelay, true );
 			
-			hcnt.transform.position = playerHealthDisplayAnchor.CenterPointWorld + new Vector3(-1/7.5f, -1/30f, -5.1f);
+			statTextContainer.transform.position = playerConversionDisplayAnchor.CenterPointWorld + new Vector3(-1/7.5f, -1/30f, -5.1f);
 		}
 	}
 	
@@ -3919,17 +3918,17 @@ public class AnimationHandler : GameEventHandler
 		
 		statDelay += minStatDelay + UnityEngine.Random.Range(0, randomStatDelay);
 		
-		InterfaceAnchor playerHealthDisplayAnchor = GameManager.interfaceManager.GetInterfaceAnchor( "PlayerPietyDisplay" );
+		InterfaceAnchor playerPietyDisplayAnchor = GameManager.interfaceManager.GetInterfaceAnchor( "PlayerPietyDisplay" );
 		
-		if( playerHealthDisplayAnchor != null )
+		if( playerPietyDisplayAnchor != null )
 		{		
 			string font = "fonts/DDCalli_15";
-			string healthStat = string.Empty;
+			string pietyStat = string.Empty;
 			Color[] tColours;
 			
 			if( _event.amount > 0 )
 			{
-				healthStat += "+";
+				pietyStat += "+";
 				tColours = new Color[]{ new Color(1, 1, 1, 0.7f), new Color(0.6f, 1, 0.6f, 0.8f), new Color(0, 1, 0, 0.8f), new Color(0, 1, 0, 0.6f), new Color(0, 0.7f, 0, 0) };
 			}
 			else
@@ -3937,53 +3936,53 @@ public class AnimationHandler : GameEventHandler
 				tColours = new Color[]{ new Color(1, 1, 1, 0.7f), new Color(1, 0.6f, 0.6f, 0.8f), new Color(1, 0, 0, 0.8f), new Color(1, 0, 0, 0.6f), new Color(0.7f, 0, 0, 0) };
 			}
 			
-			healthStat += _event.amount.ToString();
+			pietyStat += _event.amount.ToString();
 			
-			AnimParticles attackRing = AnimParticles.CreateNewOneShot("textures/particles/ring64", 0.5f, 0.6f, 15, 0.4f, 0.5f, 0.0f, 1, tColours, false, new Vector3(0, 0, 0), new Vector3(0, 0, 0), new Vector3(0, 0, 0), new Vector3(0, 0, 0), false, ParticleShaderEnum.alpha_blended, true);
-			attackRing.transform.position = playerHealthDisplayAnchor.CenterPointWorld + new Vector3(0, 0, -5);
-			attackRing.Play( _event.delay + statDelay, false );
+			AnimParticles pietyRing = AnimParticles.CreateNewOneShot("textures/particles/ring64", 0.5f, 0.6f, 15, 0.4f, 0.5f, 0.0f, 1, tColours, false, new Vector3(0, 0, 0), new Vector3(0, 0, 0), new Vector3(0, 0, 0), new Vector3(0, 0, 0), false, ParticleShaderEnum.alpha_blended, true);
+			pietyRing.transform.position = playerPietyDisplayAnchor.CenterPointWorld + new Vector3(0, 0, -5);
+			pietyRing.Play( _event.delay + statDelay, false );
 			
-			AnimGeneral hcnt = AnimGeneral.CreateNew( true );
-			hcnt.TimeToLive = 2;
+			AnimGeneral statTextContainer = AnimGeneral.CreateNew( true );
+			statTextContainer.TimeToLive = 2;
 			
-			TextMeshBase hnm = TextMeshBase.CreateNew( font );
-			TextMeshBase hnmo = TextMeshBase.CreateNew( font );
-			TextMeshBase hnmt = TextMeshBase.CreateNew( font );
-			TextMeshBase hnmat = TextMeshBase.CreateNew( font );
-			TextMeshBase hnma = TextMeshBase.CreateNew( font );
+			TextMeshBase statTextMesh = TextMeshBase.CreateNew( font );
+			TextMeshBase statTextShadow1 = TextMeshBase.CreateNew( font );
+			TextMeshBase statTextShadow2 = TextMeshBase.CreateNew( font );
+			TextMeshBase statTextShadow3 = TextMeshBase.CreateNew( font );
+			TextMeshBase statTextShadow4 = TextMeshBase.CreateNew( font );
 			
-			hnm.Text = healthStat;
+			statTextMesh.Text = pietyStat;
 			
-			hnmo.DefaultColor = Color.black;
-			hnmt.DefaultColor = Color.black;
-			hnmat.DefaultColor = Color.black;
-			hnma.DefaultColor = Color.black;
+			statTextShadow1.DefaultColor = Color.black;
+			statTextShadow2.DefaultColor = Color.black;
+			statTextShadow3.DefaultColor = Color.black;
+			statTextShadow4.DefaultColor = Color.black;
 			
-			hnmo.Text = healthStat;
-			hnmt.Text = healthStat;
-			hnmat.Text = healthStat;
-			hnma.Text = healthStat;
+			statTextShadow1.Text = pietyStat;
+			statTextShadow2.Text = pietyStat;
+			statTextShadow3.Text = pietyStat;
+			statTextShadow4.Text = pietyStat;
 			
-			hcnt.AddChild( hnm );
-			hcnt.AddChild( hnmo );
-			hcnt.AddChild( hnmt );
-			hcnt.AddChild( hnmat );
-			hcnt.AddChild( hnma );
+			statTextContainer.AddChild( statTextMesh );
+			statTextContainer.AddChild( statTextShadow1 );
+			statTextContainer.AddChild( statTextShadow2 );
+			statTextContainer.AddChild( statTextShadow3 );
+			statTextContainer.AddChild( statTextShadow4 );
 			
-			hnm.transform.localPosition = new Vector3( 0, hnm.Height/2f, 0 );
-			hnmo.transform.localPosition = hnm.transform.localPosition + new Vector3(1/30f, -1/30f, 0.01f);
-			hnmt.transform.localPosition = hnm.transform.localPosition + new Vector3(1/30f, 1/30f, 0.01f);
-			hnmat.transform.localPosition = hnm.transform.localPosition + new Vector3(-1/30f, 1/30f, 0.01f);
-			hnma.transform.localPosition = hnm.transform.localPosition + new Vector3(-1/30f, -1/30f, 0.01f);
+			statTextMesh.transform.localPosition = new Vector3( 0, statTextMesh.Height/2f, 0 );
+			statTextShadow1.transform.localPosition = statTextMesh.transform.localPosition + new Vector3(1/30f, -1/30f, 0.01f);
+			statTextShadow2.transform.localPosition = statTextMesh.transform.localPosition + new Vector3(1/30f, 1/30f, 0.01f);
+			statTextShadow3.transform.localPosition = statTextMesh.transform.localPosition + new Vector3(-1/30f, 1/30f, 0.01f);
+			statTextShadow4.transform.localPosition = statTextMesh.transform.localPosition + new Vector3(-1/30f, -1/30f, 0.01f);
 			
-			hcnt.AddAcceleration( 0, new Vector3( 0, 1f * 1.3f, 0 ) );
-			hcnt.AddAcceleration( 0.4f, new Vector3( 0, -1 * 0.25f, 0 ) );
+			statTextContainer.AddAcceleration( 0, new Vector3( 0, 1f * 1.3f, 0 ) );
+			statTextContainer.AddAcceleration( 0.4f, new Vector3( 0, -1 * 0.25f, 0 ) );
 			
-			hcnt.Visible = false;
+			statTextContainer.Visible = false;
 			
-			hcnt.Play( _event.delay + statDelay, true );
+			statTextContainer.Play( _event.delay + statDelay, true );
 			
-			hcnt.transform.position = playerHealthDisplayAnchor.CenterPointWorld + new Vector3(-1/7.5f, -1/30f, -5.1f);
+			statTextContainer.transform.position = playerPietyDisplayAnchor.CenterPointWorld + new Vector3(-1/7.5f, -1/30f, -5.1f);
 		}
 	}
 	
@@ -4007,17 +4006,17 @@ public class AnimationHandler : GameEventHandler
 		
 		statDelay += minStatDelay + UnityEngine.Random.Range(0, randomStatDelay);
 		
-		InterfaceAnchor playerHealthDisplayAnchor = GameManager.interfaceManager.GetInterfaceAnchor( "PlayerGoldDisplay" );
+		InterfaceAnchor playerGoldDisplayAnchor = GameManager.interfaceManager.GetInterfaceAnchor( "PlayerGoldDisplay" );
 		
-		if( playerHealthDisplayAnchor != null )
+		if( playerGoldDisplayAnchor != null )
 		{		
 			string font = "fonts/DDCalli_15";
-			string healthStat = string.Empty;
+			string goldStat = string.Empty;
 			Color[] tColours;
 			
 			if( _event.amount > 0 )
 			{
-				healthStat += "+";
+				goldStat += "+";
 				tColours = new Color[]{ new Color(1, 1, 1, 0.7f), new Color(0.6f, 1, 0.6f, 0.8f), new Color(0, 1, 0, 0.8f), new Color(0, 1, 0, 0.6f), new Color(0, 0.7f, 0, 0) };
 			}
 			else
@@ -4025,53 +4024,53 @@ public class AnimationHandler : GameEventHandler
 				tColours = new Color[]{ new Color(1, 1, 1, 0.7f), new Color(1, 0.6f, 0.6f, 0.8f), new Color(1, 0, 0, 0.8f), new Color(1, 0, 0, 0.6f), new Color(0.7f, 0, 0, 0) };
 			}
 			
-			healthStat += _event.amount.ToString();
+			goldStat += _event.amount.ToString();
 			
-			AnimParticles attackRing = AnimParticles.CreateNewOneShot("textures/particles/ring64", 0.5f, 0.6f, 15, 0.4f, 0.5f, 0.0f, 1, tColours, false, new Vector3(0, 0, 0), new Vector3(0, 0, 0), new Vector3(0, 0, 0), new Vector3(0, 0, 0), false, ParticleShaderEnum.alpha_blended, true);
-			attackRing.transform.position = playerHealthDisplayAnchor.CenterPointWorld + new Vector3(0, 0, -5);
-			attackRing.Play( _event.delay + statDelay, false );
+			AnimParticles goldRing = AnimParticles.CreateNewOneShot("textures/particles/ring64", 0.5f, 0.6f, 15, 0.4f, 0.5f, 0.0f, 1, tColours, false, new Vector3(0, 0, 0), new Vector3(0, 0, 0), new Vector3(0, 0, 0), new Vector3(0, 0, 0), false, ParticleShaderEnum.alpha_blended, true);
+			goldRing.transform.position = playerGoldDisplayAnchor.CenterPointWorld + new Vector3(0, 0, -5);
+			goldRing.Play( _event.delay + statDelay, false );
 			
-			AnimGeneral hcnt = AnimGeneral.CreateNew( true );
-			hcnt.TimeToLive = 2;
+			AnimGeneral statTextContainer = AnimGeneral.CreateNew( true );
+			statTextContainer.TimeToLive = 2;
 			
-			TextMeshBase hnm = TextMeshBase.CreateNew( font );
-			TextMeshBase hnmo = TextMeshBase.CreateNew( font );
-			TextMeshBase hnmt = TextMeshBase.CreateNew( font );
-			TextMeshBase hnmat = TextMeshBase.CreateNew( font );
-			TextMeshBase hnma = TextMeshBase.CreateNew( font );
+			TextMeshBase statTextMesh = TextMeshBase.CreateNew( font );
+			TextMeshBase statTextShadow1 = TextMeshBase.CreateNew( font );
+			TextMeshBase statTextShadow2 = TextMeshBase.CreateNew( font );
+			TextMeshBase statTextShadow3 = TextMeshBase.CreateNew( font );
+			TextMeshBase statTextShadow4 = TextMeshBase.CreateNew( font );
 			
-			hnm.Text = healthStat;
+			statTextMesh.Text = goldStat;
 			
-			hnmo.DefaultColor = Color.black;
-			hnmt.DefaultColor = Color.black;
-			hnmat.DefaultColor = Color.black;
-			hnma.DefaultColor = Color.black;
+			statTextShadow1.DefaultColor = Color.black;
+			statTextShadow2.DefaultColor = Color.black;
+			statTextShadow3.DefaultColor = Color.black;
+			statTextShadow4.DefaultColor = Color.black;
 			
-			hnmo.Text = healthStat;
-			hnmt.Text = healthStat;
-			hnmat.Text = healthStat;
-			hnma.Text = healthStat;
+			statTextShadow1.Text = goldStat;
+			statTextShadow2.Text = goldStat;
+			statTextShadow3.Text = goldStat;
+			statTextShadow4.Text = goldStat;
 			
-			hcnt.AddChild( hnm );
-			hcnt.AddChild( hnmo );
-			hcnt.AddChild( hnmt );
-			hcnt.AddChild( hnmat );
-			hcnt.AddChild( hnma );
+			statTextContainer.AddChild( statTextMesh );
+			statTextContainer.AddChild( statTextShadow1 );
+			statTextContainer.AddChild( statTextShadow2 );
+			statTextContainer.AddChild( statTextShadow3 );
+			statTextContainer.AddChild( statTextShadow4 );
 			
-			hnm.transform.localPosition = new Vector3( 0, hnm.Height/2f, 0 );
-			hnmo.transform.localPosition = hnm.transform.localPosition + new Vector3(1/30f, -1/30f, 0.01f);
-			hnmt.transform.localPosition = hnm.transform.localPosition + new Vector3(1/30f, 1/30f, 0.01f);
-			hnmat.transform.localPosition = hnm.transform.localPosition + new Vector3(-1/30f, 1/30f, 0.01f);
-			hnma.transform.localPosition = hnm.transform.localPosition + new Vector3(-1/30f, -1/30f, 0.01f);
+			statTextMesh.transform.localPosition = new Vector3( 0, statTextMesh.Height/2f, 0 );
+			statTextShadow1.transform.localPosition = statTextMesh.transform.localPosition + new Vector3(1/30f, -1/30f, 0.01f);
+			statTextShadow2.transform.localPosition = statTextMesh.transform.localPosition + new Vector3(1/30f, 1/30f, 0.01f);
+			statTextShadow3.transform.localPosition = statTextMesh.transform.localPosition + new Vector3(-1/30f, 1/30f, 0.01f);
+			statTextShadow4.transform.localPosition = statTextMesh.transform.localPosition + new Vector3(-1/30f, -1/30f, 0.01f);
 			
-			hcnt.AddAcceleration( 0, new Vector3( 0, 1f * 1.3f, 0 ) );
-			hcnt.AddAcceleration( 0.4f, new Vector3( 0, -1 * 0.25f, 0 ) );
+			statTextContainer.AddAcceleration( 0, new Vector3( 0, 1f * 1.3f, 0 ) );
+			statTextContainer.AddAcceleration( 0.4f, new Vector3( 0, -1 * 0.25f, 0 ) );
 			
-			hcnt.Visible = false;
+			statTextContainer.Visible = false;
 			
-			hcnt.Play( _event.delay + statDelay, true );
+			statTextContainer.Play( _event.delay + statDelay, true );
 			
-			hcnt.transform.position = playerHealthDisplayAnchor.CenterPointWorld + new Vector3(-1/7.5f, -1/30f, -5.1f);
+			statTextContainer.transform.position = playerGoldDisplayAnchor.CenterPointWorld + new Vector3(-1/7.5f, -1/30f, -5.1f);
 		}
 	}
 
@@ -4090,7 +4089,7 @@ public class AnimationHandler : GameEventHandler
 
 				SpriteBase heartSprite = SpriteLoader.GetSpriteLoader().GetSpriteFromNumber(48130, 0.2f + UnityEngine.Random.RandomRange(-0.02f, 0.04f), 0.2f + UnityEngine.Random.RandomRange(-0.02f, 0.04f) );
 				
-				Vector3 destination = new Vector3( _event.startPosition.x + 0.5f, _event.startPosition.y + 0.5f, -4.5f );
+				Vector3 startPosition = new Vector3( _event.startPosition.x + 0.5f, _event.startPosition.y + 0.5f, -4.5f );
 
 				float fVelocity = 1.5f;
 				// The random direction is normalised. In the rare case that both components are
@@ -4100,7 +4099,7 @@ public class AnimationHandler : GameEventHandler
 				direction *= 10 * fVelocity;
 
 				AnimVelocityTrail heartVelocityTrail = AnimVelocityTrail.CreateNew( 
-						destination, direction, 					
+						startPosition, direction, 					
 						15f * fVelocity * 10, 
 						10f * fVelocity, 5f * fVelocity,
 						_event.targetAnchor, 
