@@ -811,8 +811,7 @@ public class AnimationHandler : GameEventHandler
 		}
 
 		animcolouruptext.AddChildAnim(animuptext);
-		// RotateAround takes degrees, but this expression converts the angle to radians, so the
-		// applied turn is about 1/57 of the event angle.
+		// This form of RotateAround takes radians, so the event angle is converted from degrees.
 		animcolouruptext.transform.RotateAround(Vector3.forward, (Mathf.PI*_event.angle)/180);
 
 		TextMeshBase fadeText = TextMeshBase.CreateNew("fonts/Arial 32");

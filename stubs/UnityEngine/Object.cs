@@ -252,11 +252,11 @@ namespace UnityEngine
 		}
 
 		/// <summary>
-		/// Turns in place, by degrees about the axis.
+		/// Turns in place about the axis. This older form takes the angle in radians.
 		/// </summary>
 		public void RotateAround(Vector3 _axis, float _angle)
 		{
-			rotation = Quaternion.AngleAxis(_angle, _axis) * rotation;
+			rotation = Quaternion.AngleAxis(_angle * Mathf.Rad2Deg, _axis) * rotation;
 		}
 
 		public void RotateAround(Vector3 _point, Vector3 _axis, float _angle)
