@@ -4,7 +4,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// Job 15: the animation handler builds and plays each animation in a started gameplay scene.
+// The animation handler builds and plays each animation in a started gameplay scene.
 public class AnimationTests : GameTest
 {
 	private readonly GridLevel grid;

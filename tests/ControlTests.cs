@@ -3,7 +3,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// Job 16: the interface controls in a started gameplay scene: effect button, enemy drawer toggle
+// The interface controls in a started gameplay scene: effect button, enemy drawer toggle
 // button, ghost button, the codex "New!" badge and the toast manager.
 public class ControlTests : GameTest
 {

@@ -3,7 +3,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// Jobs 11 and 12: effects on a hero's effect list, and the accolades.
+// Effects on a hero's effect list, and the accolades.
 public class EffectTests : GameTest
 {
 

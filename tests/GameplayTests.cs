@@ -3,7 +3,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// Jobs 7 and 8: the gameplay scene starts with a hero of the chosen class, set up by its class.
+// The gameplay scene starts with a hero of the chosen class, set up by its class.
 public class GameplayTests : GameTest
 {
 	/// <summary>

@@ -3,7 +3,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// Job 9: each glyph used from the hero's inventory, in a started gameplay scene, down to its result.
+// Each glyph used from the hero's inventory, in a started gameplay scene, down to its result.
 public class GlyphTests : GameTest
 {
 	private static EnemyBase Enemy(int _x, int _y, int _health = 20, bool _boss = false)

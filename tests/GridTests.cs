@@ -3,7 +3,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// Jobs 13 and 14: terrain changes and auras on a level of the gameplay scene, and the glyph indicator.
+// Terrain changes and auras on a level of the gameplay scene, and the glyph indicator.
 public class GridTests : GameTest
 {
 	private readonly GridLevel grid;

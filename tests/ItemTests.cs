@@ -3,7 +3,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// Job 10: the items used from the hero's inventory in a started gameplay scene.
+// The items used from the hero's inventory in a started gameplay scene.
 public class ItemTests : GameTest
 {
 	[Fact]

@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// Job 5: restarting with a profile, and restarting a run through the confirmation panel.
+// Restarting with a profile, and restarting a run through the confirmation panel.
 public class RestartTests : GameTest
 {
 	public RestartTests()

@@ -2,7 +2,7 @@ using System;
 using UnityEngine;
 using Xunit;
 
-// Jobs 1-4: start-up, settings, account and navigation, through the start-up scene's handlers.
+// Start-up, settings, account and navigation, through the start-up scene's handlers.
 public class StartupTests : GameTest
 {
 	[Fact]

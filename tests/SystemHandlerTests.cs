@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// Jobs 2-4 through SystemHandler, the settings handler of the other scenes.
+// Settings, account and navigation through SystemHandler, the settings handler of the other scenes.
 public class SystemHandlerTests : GameTest
 {
 	public SystemHandlerTests()

@@ -3,7 +3,7 @@ using System.Threading;
 using UnityEngine;
 using Xunit;
 
-// Job 17: the text table, names, measuring and wrapping, colour codes and hidden strings.
+// The text table, names, measuring and wrapping, colour codes and hidden strings.
 public class TextTests : GameTest
 {
 	private static TextManager Text

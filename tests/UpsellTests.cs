@@ -3,7 +3,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// Job 6: the upsell screen, started from the host's scene table.
+// The upsell screen, started from the host's scene table.
 public class UpsellTests : GameTest
 {
 	private readonly UpsellScreenManager upsell;

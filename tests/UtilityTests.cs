@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
 
-// Job 18: the instance builder, queues, chooser, hex converter, flags, swipes and modes.
+// The instance builder, queues, chooser, hex converter, flags, swipes and modes.
 public class UtilityTests : GameTest
 {
 	[Fact]
