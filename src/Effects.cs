@@ -99,55 +99,11 @@ public class WizardMagicAffinityEffect : DescribedEffect { public WizardMagicAff
 public class WizardMagicAttunementEffect : DescribedEffect { public WizardMagicAttunementEffect(EffectManager _effectManager) : base(_effectManager) { } }
 public class WizardMagicSenseEffect : DescribedEffect { public WizardMagicSenseEffect(EffectManager _effectManager) : base(_effectManager) { } }
 
-public class DeathGazeStrikeEffect_player : DescribedEffect
-{
-	public int percent;
-
-	public DeathGazeStrikeEffect_player(EffectManager _effectManager, int _percent) : base(_effectManager, _percent)
-	{
-		percent = _percent;
-	}
-}
-
-public class DodgeEffect : DescribedEffect
-{
-	public int chance;
-
-	public DodgeEffect(EffectManager _effectManager, int _chance) : base(_effectManager, _chance)
-	{
-		chance = _chance;
-	}
-}
-
-public class KnockBackEffect : DescribedEffect
-{
-	public int chance;
-
-	public KnockBackEffect(EffectManager _effectManager, int _chance) : base(_effectManager, _chance)
-	{
-		chance = _chance;
-	}
-}
-
-public class PlayerLifeStealEffect : DescribedEffect
-{
-	public int amount;
-
-	public PlayerLifeStealEffect(EffectManager _effectManager, int _amount) : base(_effectManager, _amount)
-	{
-		amount = _amount;
-	}
-}
-
-public class PoisonStackStrikeEffect : DescribedEffect
-{
-	public int amount;
-
-	public PoisonStackStrikeEffect(EffectManager _effectManager, int _amount) : base(_effectManager, _amount)
-	{
-		amount = _amount;
-	}
-}
+public class DeathGazeStrikeEffect_player : DescribedEffect { public DeathGazeStrikeEffect_player(EffectManager _effectManager, int _percent) : base(_effectManager, _percent) { } }
+public class DodgeEffect : DescribedEffect { public DodgeEffect(EffectManager _effectManager, int _chance) : base(_effectManager, _chance) { } }
+public class KnockBackEffect : DescribedEffect { public KnockBackEffect(EffectManager _effectManager, int _chance) : base(_effectManager, _chance) { } }
+public class PlayerLifeStealEffect : DescribedEffect { public PlayerLifeStealEffect(EffectManager _effectManager, int _amount) : base(_effectManager, _amount) { } }
+public class PoisonStackStrikeEffect : DescribedEffect { public PoisonStackStrikeEffect(EffectManager _effectManager, int _amount) : base(_effectManager, _amount) { } }
 
 public class SanguineEffect : DescribedEffect
 {
